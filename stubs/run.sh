@@ -1,0 +1,46 @@
+# Sourced by test.sh and start.sh: installs what is missing from Debian's packages, starts Xvfb when
+# there is no DISPLAY and the stand-ins of stubs/ whose port is free, and stops what it started, by
+# process id, when the calling script exits.
+STUBS_DIR=$(cd "$(dirname "${BASH_SOURCE[0]}")" && pwd)
+STARTED_PIDS=""
+
+need=""
+command -v mono >/dev/null 2>&1 || need="$need mono-complete"
+command -v Xvfb >/dev/null 2>&1 || need="$need xvfb xauth"
+command -v nginx >/dev/null 2>&1 || [ -x /usr/sbin/nginx ] || need="$need nginx-light"
+command -v python3 >/dev/null 2>&1 || need="$need python3"
+if [ -n "$need" ]; then
+  apt-get update -qq
+  DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $need >/dev/null
+fi
+
+stop_started() {
+  for p in $STARTED_PIDS; do kill "$p" 2>/dev/null || true; done
+  for p in $STARTED_PIDS; do wait "$p" 2>/dev/null || true; done
+}
+trap stop_started EXIT
+
+# port_free PORT: nothing listens on 127.0.0.1:PORT yet
+port_free() { ! (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null; }
+
+# start_bg PORT CMD...: starts CMD in the background when PORT is free and waits for it to listen
+start_bg() {
+  local port=$1; shift
+  port_free "$port" || return 0
+  "$@" &
+  STARTED_PIDS="$STARTED_PIDS $!"
+  for _ in $(seq 1 100); do port_free "$port" || return 0; sleep 0.1; done
+  echo "stand-in on port $port did not start: $*" >&2
+  return 1
+}
+
+if [ -z "${DISPLAY:-}" ]; then
+  n=99
+  while [ -e "/tmp/.X$n-lock" ]; do n=$((n + 1)); done
+  Xvfb ":$n" -screen 0 1280x1024x24 -nolisten tcp >/dev/null 2>&1 &
+  STARTED_PIDS="$STARTED_PIDS $!"
+  export DISPLAY=":$n"
+  for _ in $(seq 1 50); do [ -e "/tmp/.X11-unix/X$n" ] && break; sleep 0.1; done
+fi
+
+export MONO_IOMAP=all

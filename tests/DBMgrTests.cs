@@ -1,0 +1,48 @@
+using System;
+using System.IO;
+using DBMgr;
+using Xunit;
+
+namespace Tests
+{
+    public class DBMgrTests
+    {
+        [Fact]
+        public void VersionData_OffersOnlyANewerVersion()
+        {
+            Assert.Equal(1, new VersionData("1.0.0.0", "1.0.0.1", "http://x/u.zip").Result);
+            Assert.Equal(1, new VersionData("1.9.9.9", "2.0.0.0", "http://x/u.zip").Result);
+            Assert.Equal(0, new VersionData("1.0.0.2", "1.0.0.2", "http://x/u.zip").Result);
+            Assert.Equal(0, new VersionData("2.0.0.0", "1.9.0.0", "http://x/u.zip").Result);
+            // no update row for the current version: the server could not tell
+            Assert.Equal(-1, new VersionData("1.0.0.0", "1.0.0.1", null).Result);
+        }
+
+        [Fact]
+        public void SctDbs_ReadsBackTheConnectionText()
+        {
+            const string key = "ABCDEFGHIJKLMNOP";
+            string text = ",1433;database=galnofen;uid=sa;pwd=stand-in";
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".dbs");
+            try
+            {
+                Assert.True(Serializer.Serialize(file, AES.Encrypt(text, key)));
+                string read = (string)Serializer.Deserialize(file);
+                Assert.Equal(text, AES.Decrypt(read, key));
+                Assert.Null(Serializer.Deserialize(file + ".missing"));
+            }
+            finally { File.Delete(file); }
+        }
+
+        [Fact]
+        public void Register_SavesAndReadsAValue()
+        {
+            string soft = @"SOFTWARE\GalnoFenTest" + Guid.NewGuid().ToString("N");
+            var reg = new Register(soft);
+            Assert.Equal(string.Empty, reg.GetValue("IsUpdate"));
+            Assert.True(reg.SaveValue("IsUpdate", "1"));
+            Assert.Equal("1", new Register(soft).GetValue("IsUpdate"));
+            Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(soft);
+        }
+    }
+}
