@@ -712,7 +712,7 @@ namespace GALNOFEN
     // On a "64" result the player runs as a separate executable, not as the in-process Video form.
     if (StaticImpot.Detect3264() == "64")
     {
-     System.Diagnostics.Process.Start(Application.StartupPath + "\\Pu_Video.exe");
+     System.Diagnostics.Process.Start(System.IO.Path.Combine(Application.StartupPath, "PU_Video.exe"));
     }
     else
     {

@@ -10,16 +10,12 @@ using PUBLIC;
 using System.IO;
 using System.Text.RegularExpressions;
 using GALNOFEN.Properties;
-using PUCAdvs;
 using DownloadMag;
 using System.Net.NetworkInformation;
 using MelteLix;
 using PXPlayer;
-using ADRunner;
 using System.ComponentModel;
-using DBMgr3;
 using System.Data.SqlClient;
-using Component;
 using System.Diagnostics;
 
 namespace GALNOFEN

@@ -8,12 +8,12 @@ namespace GALNOFEN
     public class VersionValidate
     {
         /// <summary>
-        /// Returns true only when the check on lansavel.exe reports Result 1. Any other result means
+        /// Returns true only when the check on the running program's own file reports Result 1. Any other result means
         /// no update.
         /// </summary>
         public static bool ValidateUpdate()
         {
-            string filePath = Path.Combine(Application.StartupPath, "lansavel.exe");
+            string filePath = Application.ExecutablePath;
             DBMgr.VersionData data = DBMgr.VersionValidate.ValidateUpdate(filePath, false);
             if (data.Result != 1)
             {
