@@ -17,6 +17,7 @@ fi
 stop_started() {
   for p in $STARTED_PIDS; do kill "$p" 2>/dev/null || true; done
   for p in $STARTED_PIDS; do wait "$p" 2>/dev/null || true; done
+  [ -z "${STUB_RUN_DIR:-}" ] || rm -rf "$STUB_RUN_DIR"
 }
 trap stop_started EXIT
 
@@ -44,3 +45,20 @@ if [ -z "${DISPLAY:-}" ]; then
 fi
 
 export MONO_IOMAP=all
+
+# DBHelper reaches the database as dbserver.example and takes its first address: map it, IPv4 only
+grep -q '^[^#]*[[:space:]]dbserver\.example\([[:space:]]\|$\)' /etc/hosts || echo "127.0.0.1 dbserver.example" >> /etc/hosts
+
+export STUB_MAIL_DIR="${STUB_MAIL_DIR:-${TMPDIR:-/tmp}/galnofen-mail}"
+mkdir -p "$STUB_MAIL_DIR"
+
+# the stand-ins: database (TDS on sqlite3), mail sink, and nginx serving stubs/www from a temp prefix
+start_bg 1433 python3 "$STUBS_DIR/dbserver/server.py" 1433
+start_bg 2525 python3 "$STUBS_DIR/mailsink.py" 2525
+if port_free 8080; then
+  STUB_RUN_DIR=$(mktemp -d "${TMPDIR:-/tmp}/galnofen-web.XXXXXX")
+  mkdir -p "$STUB_RUN_DIR/temp"
+  ln -s "$STUBS_DIR/www" "$STUB_RUN_DIR/www"
+  start_bg 8080 "$(command -v nginx || echo /usr/sbin/nginx)" -p "$STUB_RUN_DIR/" -c "$STUBS_DIR/nginx.conf" \
+    -e "$STUB_RUN_DIR/error.log" -g 'daemon off;'
+fi
