@@ -49,6 +49,15 @@ export MONO_IOMAP=all
 # DBHelper reaches the database as dbserver.example and takes its first address: map it, IPv4 only
 grep -q '^[^#]*[[:space:]]dbserver\.example\([[:space:]]\|$\)' /etc/hosts || echo "127.0.0.1 dbserver.example" >> /etc/hosts
 
+# under `dotnet test` Application.StartupPath is the .NET Framework test host's folder: the tests find
+# sct.dbs there, as the program finds it next to its exe
+if command -v dotnet >/dev/null 2>&1; then
+  for d in "$(dirname "$(readlink -f "$(command -v dotnet)")")"/sdk/*/TestHostNetFramework; do
+    [ -d "$d" ] || continue
+    cmp -s "$STUBS_DIR/../001_GALNOFEN/sct.dbs" "$d/sct.dbs" || cp "$STUBS_DIR/../001_GALNOFEN/sct.dbs" "$d/sct.dbs"
+  done
+fi
+
 export STUB_MAIL_DIR="${STUB_MAIL_DIR:-${TMPDIR:-/tmp}/galnofen-mail}"
 mkdir -p "$STUB_MAIL_DIR"
 
