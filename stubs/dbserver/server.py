@@ -337,7 +337,10 @@ class Handler(socketserver.BaseRequestHandler):
     def recv_exact(self, n):
         buf = b""
         while len(buf) < n:
-            chunk = self.request.recv(n - len(buf))
+            try:
+                chunk = self.request.recv(n - len(buf))
+            except OSError:
+                return None
             if not chunk:
                 return None
             buf += chunk
@@ -351,6 +354,12 @@ class Handler(socketserver.BaseRequestHandler):
             self.request.sendall(struct.pack(">BBHHBB", kind, 1 if last else 0, len(c) + 8, 0, (i + 1) % 256, 0) + c)
 
     def handle(self):
+        try:
+            self.serve()
+        except OSError:
+            pass   # the client went away
+
+    def serve(self):
         while True:
             kind, data = self.read_message()
             if kind is None:
