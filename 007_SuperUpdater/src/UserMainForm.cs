@@ -7,7 +7,7 @@ using System.IO;
 using System.Net;
 using System.Threading;
 using System.Diagnostics;
-using UpdateMgr;
+using DBMgr;
 using System.Security.Principal;
 using Microsoft.Win32;
 
@@ -87,7 +87,7 @@ namespace SuperUpdater
         private void GetNewsVersion() 
         {
             string appPath = Path.Combine(Application.StartupPath,appFile);
-            this.verData = VersionValidate.ValidateUpdate(appPath);
+            this.verData = VersionValidate.ValidateUpdate(appPath, false);
         }
 
         private void UserMainForm_Load(object sender, EventArgs e)
@@ -196,7 +196,7 @@ namespace SuperUpdater
                         Compress.UnZipClass.UnZip(files);
 
                         //修改下载文件的后缀(从zip换成udf)
-                        filePath = filePath.Replace("zip", "udf");
+                        filePath = Path.ChangeExtension(filePath, "udf");
                         updateReady = true;
 
                         check = false;
@@ -439,7 +439,7 @@ namespace SuperUpdater
                 try
                 {
                     Microsoft.Win32.RegistryKey hkML = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\GalnoFen");
-                    hkML.SetValue("Version", this.verData.CurrentVersion);
+                    hkML.SetValue("Version", this.verData.NewVersion);
                     hkML.SetValue("IsUpdate", 1);//设置一个标记(标记已升级)
                     hkML.Close();
                 }
@@ -464,7 +464,7 @@ namespace SuperUpdater
                 if (!result.Errors)
                 {
                     labelMessage.Text = "升级更新成功!";
-                    this.Text = " 皮休健康助理在线升级 (当前版本:" + this.verData.CurrentVersion + ")";
+                    this.Text = " 皮休健康助理在线升级 (当前版本:" + this.verData.NewVersion + ")";
  
                     btnCancel.Text = "完成";
 
