@@ -269,7 +269,7 @@ namespace SuperUpdater
             if (dres == System.Windows.Forms.DialogResult.Yes || (showbox==false))
             {
                 check = false;
-                if (downloadThread != null)
+                if (downloadThread != null && downloadThread != Thread.CurrentThread)
                 {
                     downloadThread.Abort();
                 }
