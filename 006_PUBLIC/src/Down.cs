@@ -77,7 +77,7 @@ namespace PUBLIC
             MemoryStream msPicture = null;
             string sql = null;
             sql = SqlStrings.fSqlSolution(typeid);
-            DataSet dsSol = DBHelper.GetDataSet(sql, null, CommandType.Text);
+            DataSet dsSol = DBHelper.GetDataSet(sql, new SqlParameter[] { new SqlParameter("@TypeID", typeid) }, CommandType.Text);
             if (dsSol != null)
             {
                 dsSol.Tables[0].Columns.Add(new DataColumn("MSmessage", typeof(MemoryStream)));

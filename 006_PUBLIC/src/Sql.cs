@@ -67,7 +67,7 @@ namespace PUBLIC
         public static DataSet QuerySolutionLanguage(string strNumber)
         {
             string sql = SqlStrings.fSqlSolutionLanguage(strNumber);
-            DataSet dsSol = DBHelper.GetDataSet(sql, null, CommandType.Text);
+            DataSet dsSol = DBHelper.GetDataSet(sql, new SqlParameter[] { new SqlParameter("@Bianhao", strNumber) }, CommandType.Text);
             return dsSol;
         }
         #endregion
