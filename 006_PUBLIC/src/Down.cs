@@ -112,6 +112,7 @@ namespace PUBLIC
                                     msPicture = new MemoryStream();
                                     msPicture.Write(file, 0, file.Length);
                                 }
+                                response.Close();
                                 dsSol.Tables[0].Rows[i]["MSmessage"] = msPicture;
                             }
 
