@@ -166,6 +166,33 @@ namespace Tests
         }
 
         [Fact]
+        public void ChangeEmail_RefusesAMalformedAddress_ThenSavesTheNewOne()
+        {
+            WithPasswordFile(() => OnSta(() =>
+            {
+                StorePassword("pw", "old@mail.example");
+                var frm = new ChangeEmail();
+                string shown = null, refused = null, afterRefusal = null;
+                WhenShown(frm, () =>
+                {
+                    shown = Find(frm, "textBox1").Text;
+                    Type(frm, "textBox1", "not-an-address");
+                    Click(frm, "pU_Label4");
+                    refused = Find(frm, "pU_Label6").Text;
+                    afterRefusal = Stored("Email");
+                    Type(frm, "textBox1", "new@mail.example");
+                    Click(frm, "pU_Label4");
+                });
+                frm.ShowDialog();
+                Assert.Equal("old@mail.example", shown);
+                Assert.Equal("邮箱格式不正确", refused);
+                Assert.Equal("old@mail.example", afterRefusal);
+                Assert.Equal("new@mail.example", Stored("Email"));
+                Assert.Equal("pw", Stored("PWD"));
+            }));
+        }
+
+        [Fact]
         public void SendSU_MailsTheStoredPasswordToTheStoredEmail()
         {
             string dir = Environment.GetEnvironmentVariable("STUB_MAIL_DIR");

@@ -18,7 +18,8 @@ namespace MelteLix
 
         public ChangeEmail()
         {
-            PU_Label pU_Label1 = Skin.Label("pU_Label1", "请输入新邮箱：", 70, 80, 92, 16, Color.Black);
+            PU_Label pU_Label1 = Skin.Label("pU_Label1", "请输入新邮箱：", 80, 80, 89, 12, Color.Black);
+            pU_Label1.AutoSize = true;
             pU_Label6 = Skin.Label("pU_Label6", "", 145, 150, 200, 16, Color.Red);
             textBox1 = Skin.TextBox("textBox1", 77, false);
             if (File.Exists(Paths.PwdPath))

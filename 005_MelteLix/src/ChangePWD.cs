@@ -21,7 +21,8 @@ namespace MelteLix
         public ChangePWD(bool unisNeedPWD)
         {
             this.unisNeedPWD = unisNeedPWD;
-            PU_Label pU_Label1 = Skin.Label("pU_Label1", "请输入原密码：\r\n\r\n\r\n请输入新密码：\r\n\r\n\r\n请再输新密码：", 70, 45, 92, 84, Color.Black);
+            PU_Label pU_Label1 = Skin.Label("pU_Label1", "请输入原密码：\r\n    \r\n  \r\n请输入新密码：\r\n   \r\n  \r\n请再输新密码：", 80, 45, 89, 84, Color.Black);
+            pU_Label1.AutoSize = true;
             pU_Label6 = Skin.Label("pU_Label6", "", 145, 150, 200, 16, Color.Red);
             textBox1 = Skin.TextBox("textBox1", 42, true);
             textBox2 = Skin.TextBox("textBox2", 77, true);

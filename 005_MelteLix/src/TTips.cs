@@ -30,7 +30,7 @@ namespace MelteLix
             textBox1.Left = 195;
             textBox1.KeyPress += textBox1_KeyPress;
             Skin.Form(this, "TTips", Skin.CloseButton(pU_Label5_Click), pU_Label6, pU_Label3, textBox1, pU_Label1,
-                Skin.Button("pU_Label4", "确认退出", 110, pU_Label4_Click), Skin.Button("pU_Label5", "取消", 225, pU_Label5_Click));
+                Skin.Button("pU_Label4", "退出", 110, pU_Label4_Click), Skin.Button("pU_Label5", "取消", 225, pU_Label5_Click));
             this.DoubleBuffered = true;
             if (!string.IsNullOrEmpty(adFile) && File.Exists(adFile))
             {
