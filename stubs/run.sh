@@ -9,6 +9,8 @@ command -v mono >/dev/null 2>&1 || need="$need mono-complete"
 command -v Xvfb >/dev/null 2>&1 || need="$need xvfb xauth"
 command -v nginx >/dev/null 2>&1 || [ -x /usr/sbin/nginx ] || need="$need nginx-light"
 command -v python3 >/dev/null 2>&1 || need="$need python3"
+# the windows are Chinese: a CJK font, or every label shows boxes
+dpkg -s fonts-wqy-microhei >/dev/null 2>&1 || need="$need fonts-wqy-microhei"
 if [ -n "$need" ]; then
   apt-get update -qq
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $need >/dev/null
