@@ -665,7 +665,7 @@ namespace DownloadMag
                 int index = 1;
                 do
                 {
-                    filename = string.Format(@"{0}\{1}({2}){3}", fi.Directory, Path.GetFileNameWithoutExtension(fi.Name), index++, fi.Extension);
+                    filename = Path.Combine(fi.DirectoryName, string.Format("{0}({1}){2}", Path.GetFileNameWithoutExtension(fi.Name), index++, fi.Extension));
                 }
                 while (File.Exists(filename));
             }
