@@ -86,6 +86,32 @@ namespace Tests
         }
 
         [Fact]
+        public void SaveModeFalse_KeepsAnExistingFileAndSavesBesideIt()
+        {
+            string dir = NewDir();
+            Download downloader = new Download();
+            try
+            {
+                ManualResetEvent completed = new ManualResetEvent(false);
+                downloader.Completed += (s, e) => completed.Set();
+                DTaskData dtd = NewTask("AD003", Url + "sport/AD003.zip", dir);
+                dtd.SaveMode = false;
+                File.WriteAllText(dtd.FileName, "old");
+                downloader.AddDownloadTask(dtd);
+                downloader.Start();
+                Assert.True(completed.WaitOne(30000), "Completed not raised");
+                Assert.Equal(Path.Combine(dir, "AD003(1).zip"), dtd.FileName);
+                Assert.Equal("old", File.ReadAllText(Path.Combine(dir, "AD003.zip")));
+                Assert.Equal(new FileInfo(Path.Combine(RepoRoot(), "stubs", "www", "sport", "AD003.zip")).Length, new FileInfo(dtd.FileName).Length);
+            }
+            finally
+            {
+                downloader.Dispose();
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
         public void Remove_RunningTask_StopsItAndLeavesNoFiles()
         {
             string dir = NewDir();
