@@ -72,7 +72,7 @@ def main():
     for fields in ROUTINES:
         code = fields[0]
         files = {code + ".kavi": kavi(code, fields),
-                 code + "-CN.mp3": mp3(300 if code == "AD002" else 8),   # AD002.zip > 100 KB: ranged download
+                 code + "-CN.mp3": mp3(1000 if code == "AD002" else 8),   # AD002.zip > 350 KB: 4 ranged segments
                  code + "-B.mp3": mp3(8)}
         if code in BUILTIN:
             for name, data in files.items():

@@ -47,9 +47,6 @@ namespace Tests
         public void Package_DownloadsInFourSegmentsWithTheServedBytes()
         {
             string dir = NewDir();
-            int minSize = DTaskMag.MinSize;
-            // AD002.zip is about 130 KB: with 32 KB blocks it splits into the 4 segments asked for
-            DTaskMag.MinSize = 32 * 1024;
             Download downloader = new Download();
             try
             {
@@ -79,7 +76,6 @@ namespace Tests
             }
             finally
             {
-                DTaskMag.MinSize = minSize;
                 downloader.Dispose();
                 Directory.Delete(dir, true);
             }
