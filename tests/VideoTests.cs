@@ -145,7 +145,8 @@ namespace Tests
                     Assert.Equal(file, player.VideoURL);
                     Assert.Equal(20, player.Duration);
                     // the download and the play are counted (each on a thread of its own)
-                    PumpUntil(() => Counts("VD001").SequenceEqual(new[] { before[0] + 1, before[1] + 1 }), "both are counted");
+                    // DBHelper shares one connection among threads: ask seldom, so as not to race the counters
+                    PumpUntil(() => { Thread.Sleep(500); return Counts("VD001").SequenceEqual(new[] { before[0] + 1, before[1] + 1 }); }, "both are counted");
                 });
                 // closing the window closes its player
                 Assert.True(player.IsDisposed);
