@@ -1,0 +1,141 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Threading;
+using DBMgr;
+using GALNOFEN;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The main program started the way a user starts it (mono on a copy of the install folder bin/, with the
+    /// stand-ins running), its jobs seen through what it writes; then the rules its schedule rests on.
+    /// </summary>
+    public class MainTests
+    {
+        const string Exe = "皮休健康助理";
+
+        static string RepoRoot()
+        {
+            string dir = Path.GetDirectoryName(new Uri(typeof(MainTests).Assembly.CodeBase).LocalPath);
+            while (!File.Exists(Path.Combine(dir, "GalnoFen.sln")))
+                dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+
+        // A copy of the built install folder, its registry kept apart; the program and whatever it starts
+        // are ended when the body is done.
+        static void WithInstall(Action<string, Func<Process>> body)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "main-" + Guid.NewGuid().ToString("N"));
+            string install = Path.Combine(dir, "install");
+            string bin = Path.Combine(RepoRoot(), "bin");
+            foreach (string f in Directory.GetFiles(bin, "*", SearchOption.AllDirectories))
+            {
+                string rel = f.Substring(bin.Length + 1);
+                if (rel.Contains(Path.DirectorySeparatorChar) && !rel.StartsWith("Sport")) continue;
+                if (!rel.Contains(Path.DirectorySeparatorChar) && !(f.EndsWith(".exe") || f.EndsWith(".dll") || f.EndsWith(".config") || rel == "sct.dbs")) continue;
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(install, rel)));
+                File.Copy(f, Path.Combine(install, rel));
+            }
+            Func<Process> start = () =>
+            {
+                var psi = new ProcessStartInfo("mono", "\"" + Path.Combine(install, Exe + ".exe") + "\"");
+                psi.UseShellExecute = false;
+                psi.WorkingDirectory = install;
+                psi.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(dir, "registry");
+                psi.EnvironmentVariables["TMPDIR"] = Directory.CreateDirectory(Path.Combine(dir, "temp")).FullName;
+                psi.EnvironmentVariables["LANG"] = "zh_CN.UTF-8";
+                return Process.Start(psi);
+            };
+            try { body(install, start); }
+            finally
+            {
+                foreach (Process p in Process.GetProcesses().Where(p => p.ProcessName == Exe || p.ProcessName == "PXUpdater"))
+                    try { p.Kill(); p.WaitForExit(5000); } catch { }
+                Directory.Delete(dir, true);
+            }
+        }
+
+        static void WaitFor(Func<bool> done, string what)
+        {
+            Assert.True(SpinWait.SpinUntil(() => { try { return done(); } catch (IOException) { return false; } }, 60000), "timed out waiting until " + what);
+        }
+
+        static int Scalar(string sql) { return Convert.ToInt32(DBHelper.GetDataSets(sql, null, CommandType.Text).Rows[0][0]); }
+
+        static void SetNewest(string version)
+        {
+            DBHelper.ExecuteNonQuerys("update Tab_Version set Version=@V where FileUrl='setup'",
+                new[] { new SqlParameter("@V", version) }, CommandType.Text);
+        }
+
+        [Fact]
+        public void Start_ListsTheBuiltInRoutines_LogsOn_AndFetchesTheAds()
+        {
+            int logons = Scalar("select count(*) from Tab_Logon where IsLogon='1'");
+            SetNewest("1.0.0.0");   // no update on offer: the start goes on to the online list and the ads
+            try
+            {
+                WithInstall((install, start) =>
+                {
+                    start();
+                    // both built-in routines are listed in the routine list
+                    WaitFor(() => new[] { "AD001", "AD004" }.All(code => File.ReadAllText(Path.Combine(install, "sport.xml")).Contains("<" + code + " Name=\"运动操\">")), "the routine list is written");
+                    Assert.True(File.Exists(Path.Combine(install, "control.dat")));
+                    Assert.EndsWith("运行软件", File.ReadAllLines(Path.Combine(install, "record.log")).Last());
+                    WaitFor(() => Scalar("select count(*) from Tab_Logon where IsLogon='1'") > logons, "the logon is recorded");
+                    // the ads listed by the database land in Gd/, the videos saved as .avi
+                    string gd = Path.Combine(install, "Gd");
+                    WaitFor(() => new[] { "F0001.avi", "E0001.avi", "P0001.png" }.All(f => File.Exists(Path.Combine(gd, f))), "the ads are fetched");
+                });
+            }
+            finally { SetNewest("1.0.0.1"); }
+        }
+
+        [Fact]
+        public void Start_WithANewerVersionOffered_RunsTheSilentUpdate()
+        {
+            WithInstall((install, start) =>
+            {
+                File.WriteAllText(Path.Combine(install, "version.txt"), "1.0.0.0\n");
+                start();
+                // PXUpdater.exe -skip fetches the package and writes its files into the install folder
+                WaitFor(() => File.ReadAllText(Path.Combine(install, "version.txt")) == "1.0.0.1\n", "the update package is installed");
+            });
+        }
+
+        static string[] GetSportTime(string mode, string[] times, bool fixedTimes)
+        {
+            // the schedule rule reads no control: an uninitialised window is enough to call it
+            object main = FormatterServices.GetUninitializedObject(typeof(Pu_Main));
+            return (string[])typeof(Pu_Main).GetMethod("GetSportTime", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(main, new object[] { mode, times, fixedTimes });
+        }
+
+        [Fact]
+        public void Schedule_PresetsAndRunTimes()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("zh-CN");
+            // the office preset runs at fixed times, written as ToShortTimeString writes them (no leading zero)
+            PU_Control office = new PU_Control("o");
+            Assert.True(office.DingShiOrGuDing);
+            Assert.Equal(new[] { "10:30", "11:50", "14:00", "16:00", "17:50", "20:00" }, GetSportTime(office.Mode, office.Starttime, true));
+            Assert.Equal(new[] { "9:05" }, GetSportTime("z", new[] { "09:05" }, true));
+            // the interval preset runs once, its minutes from now
+            PU_Control interval = new PU_Control("e");
+            Assert.Equal(new[] { DateTime.Now.AddMinutes(30).ToShortTimeString() }, GetSportTime(interval.Mode, interval.Starttime, false));
+            // mode y: start hour, step, end hour: (3-2)*60/30 = 2 runs, each 30 minutes after the last
+            string[] y = GetSportTime("y", new[] { "2", "30", "3" }, false);
+            Assert.Equal(2, y.Length);
+            Assert.Equal(DateTime.Now.AddMinutes(60).ToShortTimeString(), y[1]);
+        }
+    }
+}
