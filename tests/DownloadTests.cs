@@ -14,7 +14,7 @@ namespace Tests
     {
         const string Url = "http://localhost:8080/";
 
-        static string RepoRoot()
+        internal static string RepoRoot()
         {
             string dir = Path.GetDirectoryName(new Uri(typeof(DownloadTests).Assembly.CodeBase).LocalPath);
             while (!File.Exists(Path.Combine(dir, "GalnoFen.sln")))

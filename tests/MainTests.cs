@@ -22,21 +22,13 @@ namespace Tests
     {
         const string Exe = "皮休健康助理";
 
-        static string RepoRoot()
-        {
-            string dir = Path.GetDirectoryName(new Uri(typeof(MainTests).Assembly.CodeBase).LocalPath);
-            while (!File.Exists(Path.Combine(dir, "GalnoFen.sln")))
-                dir = Path.GetDirectoryName(dir);
-            return dir;
-        }
-
         // A copy of the built install folder, its registry kept apart; the program and whatever it starts
         // are ended when the body is done.
         static void WithInstall(Action<string, Func<Process>> body)
         {
             string dir = Path.Combine(Path.GetTempPath(), "main-" + Guid.NewGuid().ToString("N"));
             string install = Path.Combine(dir, "install");
-            string bin = Path.Combine(RepoRoot(), "bin");
+            string bin = Path.Combine(DownloadTests.RepoRoot(), "bin");
             foreach (string f in Directory.GetFiles(bin, "*", SearchOption.AllDirectories))
             {
                 string rel = f.Substring(bin.Length + 1);
