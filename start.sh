@@ -11,6 +11,8 @@ case "${1:-main}" in
   *) echo "usage: bash start.sh [main|updater|video] [arguments...]" >&2; exit 2 ;;
 esac
 [ $# -gt 0 ] && shift
-[ -f "bin/$exe" ] || dotnet build GalnoFen.sln -nologo -v q
+[ -f "bin/$exe" ] || { dotnet build GalnoFen.sln -nologo -v q && python3 stubs/make-update.py >/dev/null; }
 export LANG=zh_CN.UTF-8
-mono "bin/$exe" "$@"
+mono "$PWD/bin/$exe" "$@" || true
+# the updater closes the main program and starts it again: keep the stand-ins while any program of bin/ runs
+while pgrep -f "$PWD/bin/" >/dev/null; do sleep 1; done

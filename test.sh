@@ -5,4 +5,5 @@ set -eu
 cd "$(dirname "$0")"
 . stubs/run.sh
 dotnet build GalnoFen.sln -nologo -v q
+python3 stubs/make-update.py >/dev/null
 dotnet test tests/Tests.csproj --no-build -nologo --logger "console;verbosity=normal"

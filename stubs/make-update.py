@@ -3,26 +3,38 @@
 # .udf layout (read by 007_SuperUpdater Compress.GZip.Decompress): one gzip stream of records, each
 # Int32 path byte count, the relative path (UTF-8, '/' separated), Int64 file length, the file's bytes
 # (numbers little-endian). Files under pxupdate/ are taken over by the main program at its next start.
-# Usage: python3 stubs/make-update.py   (standard library only; output is the same on every run)
+# The package also carries the main program built as the seeded newest version (1.0.0.1), under pxupdate/:
+# the main program takes it over at its next start, so the update is not offered again.
+# Usage: python3 stubs/make-update.py   (after the solution is built; test.sh and start.sh run it)
 import gzip
 import io
 import os
+import shutil
 import struct
+import subprocess
+import tempfile
 import zipfile
 
 here = os.path.dirname(os.path.abspath(__file__))
 src = os.path.join(here, "update")
 out = os.path.join(here, "www", "update", "PXUpdate.zip")
 
+main = "\u76ae\u4f11\u5065\u5eb7\u52a9\u7406.exe"
+build = tempfile.mkdtemp()
+subprocess.run(["dotnet", "build", os.path.join(here, "..", "001_GALNOFEN", "GALNOFEN.csproj"), "-nologo", "-v", "q",
+                "-p:Version=1.0.0.1", "-p:FileVersion=1.0.0.1", "-p:OutDir=" + build + "/"],
+               check=True, stdout=subprocess.DEVNULL)
+files = [(os.path.join(root, name), os.path.relpath(os.path.join(root, name), src))
+         for root, dirs, names in sorted(os.walk(src)) for name in sorted(names)]
+files.append((os.path.join(build, main), "pxupdate/" + main))
+
 records = io.BytesIO()
-for root, dirs, files in os.walk(src):
-    dirs.sort()
-    for name in sorted(files):
-        path = os.path.join(root, name)
-        rel = os.path.relpath(path, src).replace(os.sep, "/").encode("utf-8")
-        with open(path, "rb") as f:
-            data = f.read()
-        records.write(struct.pack("<i", len(rel)) + rel + struct.pack("<q", len(data)) + data)
+for path, rel in files:
+    rel = rel.replace(os.sep, "/").encode("utf-8")
+    with open(path, "rb") as f:
+        data = f.read()
+    records.write(struct.pack("<i", len(rel)) + rel + struct.pack("<q", len(data)) + data)
+shutil.rmtree(build)
 
 udf = gzip.compress(records.getvalue(), mtime=0)
 os.makedirs(os.path.dirname(out), exist_ok=True)
