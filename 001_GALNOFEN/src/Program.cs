@@ -33,8 +33,15 @@ namespace GALNOFEN
             //统计同名进程的数量
             foreach (Process process in processes)
             {
-                if (process.ProcessName == Process.GetCurrentProcess().ProcessName)
-                    seed++;
+                try
+                {
+                    if (process.ProcessName == Process.GetCurrentProcess().ProcessName)
+                        seed++;
+                }
+                catch (InvalidOperationException)
+                {
+                    // the process ended after the list was taken (the updater exits as it restarts this program)
+                }
             }
             //主窗口的句柄
             if (seed > 1)
