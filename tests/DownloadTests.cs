@@ -177,21 +177,11 @@ namespace Tests
         public void MsgBox_CountdownClosesWithTheDefaultResult()
         {
             DialogResult result = DialogResult.None;
-            Exception error = null;
-            Thread ui = new Thread(() =>
+            Sta.Run(() =>
             {
-                try
-                {
-                    using (MsgBox box = new MsgBox())
-                        result = box.ShowMsgBox("下载完成", "提示", MsgBoxButtons.OKCANCEL, true, 1);
-                }
-                catch (Exception ex) { error = ex; }
-            });
-            ui.IsBackground = true;
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-            Assert.True(ui.Join(20000), "the box did not close");
-            Assert.Null(error);
+                using (MsgBox box = new MsgBox())
+                    result = box.ShowMsgBox("下载完成", "提示", MsgBoxButtons.OKCANCEL, true, 1);
+            }, 20000);
             Assert.Equal(DialogResult.OK, result);
         }
     }

@@ -19,15 +19,7 @@ namespace Tests
     public class MelteLixTests
     {
         // Runs body on an STA thread of its own, the way a WinForms program runs.
-        static void OnSta(Action body)
-        {
-            Exception error = null;
-            var t = new Thread(() => { try { body(); } catch (Exception e) { error = e; } });
-            t.SetApartmentState(ApartmentState.STA);
-            t.Start();
-            Assert.True(t.Join(60000), "dialog still open");
-            if (error != null) throw new Exception(error.Message, error);
-        }
+        static void OnSta(Action body) { Sta.Run(body); }
 
         // What the user does once the dialog is on screen.
         static void WhenShown(Form f, Action user)

@@ -27,8 +27,7 @@ namespace Tests
         // Runs the body on an STA thread of its own, with a shown owner form standing for the main window.
         private static void OnSta(Action<Form> body)
         {
-            Exception error = null;
-            Thread t = new Thread(() =>
+            Sta.Run(() =>
             {
                 Form owner = new Form();
                 try
@@ -36,23 +35,11 @@ namespace Tests
                     owner.Show();
                     body(owner);
                 }
-                catch (Exception e)
-                {
-                    error = e;
-                }
                 finally
                 {
                     owner.Dispose();
                 }
-            });
-            t.IsBackground = true;
-            t.SetApartmentState(ApartmentState.STA);
-            t.Start();
-            Assert.True(t.Join(30000), "form thread did not finish");
-            if (error != null)
-            {
-                throw new Exception("on the form thread", error);
-            }
+            }, 30000);
         }
 
         private static void Pump(int ms)

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using Utilities.UI;
@@ -13,15 +12,7 @@ namespace Tests
     public class UtilitiesTests
     {
         // Forms are driven on an STA thread started here; an exception there fails the test.
-        static void RunSta(Action body)
-        {
-            Exception err = null;
-            Thread t = new Thread(() => { try { body(); } catch (Exception e) { err = e; } });
-            t.SetApartmentState(ApartmentState.STA);
-            t.Start();
-            t.Join();
-            if (err != null) ExceptionDispatchInfo.Capture(err).Throw();
-        }
+        static void RunSta(Action body) { Sta.Run(body); }
 
         static void Raise(Control c, string method, EventArgs e)
         {
