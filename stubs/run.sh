@@ -11,9 +11,16 @@ command -v nginx >/dev/null 2>&1 || [ -x /usr/sbin/nginx ] || need="$need nginx-
 command -v python3 >/dev/null 2>&1 || need="$need python3"
 # the windows are Chinese: a CJK font, or every label shows boxes
 dpkg -s fonts-wqy-microhei >/dev/null 2>&1 || need="$need fonts-wqy-microhei"
+# the programs run as LANG=zh_CN.UTF-8; without that locale Mono's default encoding is ASCII
+locale -a 2>/dev/null | grep -qi '^zh_CN\.utf-\?8$' || need="$need locales"
 if [ -n "$need" ]; then
   apt-get update -qq
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $need >/dev/null
+fi
+if ! locale -a 2>/dev/null | grep -qi '^zh_CN\.utf-\?8$'; then
+  sed -i 's/^# *\(zh_CN\.UTF-8 UTF-8\)/\1/' /etc/locale.gen
+  grep -q '^zh_CN\.UTF-8 UTF-8' /etc/locale.gen || echo 'zh_CN.UTF-8 UTF-8' >> /etc/locale.gen
+  locale-gen >/dev/null
 fi
 
 stop_started() {

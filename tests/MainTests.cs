@@ -22,9 +22,9 @@ namespace Tests
     {
         const string Exe = "皮休健康助理";
 
-        // A copy of the built install folder, its registry kept apart; the program and whatever it starts
-        // are ended when the body is done.
-        static void WithInstall(Action<string, Func<Process>> body)
+        // A copy of the built install folder, its registry kept apart; body gets the folder and a start of
+        // one of its exes (with arguments). The program and whatever it starts are ended when body is done.
+        internal static void WithInstall(Action<string, Func<string, string, Process>> body)
         {
             string dir = Path.Combine(Path.GetTempPath(), "main-" + Guid.NewGuid().ToString("N"));
             string install = Path.Combine(dir, "install");
@@ -37,9 +37,9 @@ namespace Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(install, rel)));
                 File.Copy(f, Path.Combine(install, rel));
             }
-            Func<Process> start = () =>
+            Func<string, string, Process> start = (exe, args) =>
             {
-                var psi = new ProcessStartInfo("mono", "\"" + Path.Combine(install, Exe + ".exe") + "\"");
+                var psi = new ProcessStartInfo("mono", "\"" + Path.Combine(install, exe) + "\" " + args);
                 psi.UseShellExecute = false;
                 psi.WorkingDirectory = install;
                 psi.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(dir, "registry");
@@ -50,10 +50,22 @@ namespace Tests
             try { body(install, start); }
             finally
             {
-                foreach (Process p in Process.GetProcesses().Where(p => p.ProcessName == Exe || p.ProcessName == "PXUpdater"))
-                    try { p.Kill(); p.WaitForExit(5000); } catch { }
+                foreach (Process p in Running(install))
+                    try { p.Kill(); p.WaitForExit(5000); } catch (InvalidOperationException) { }
                 Directory.Delete(dir, true);
             }
+        }
+
+        /// <summary>The processes running a program of the folder (under Mono every one is named mono-sgen
+        /// to the others, so they are told apart by their command line).</summary>
+        internal static Process[] Running(string folder)
+        {
+            return Process.GetProcesses().Where(p =>
+            {
+                try { return File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains(folder + Path.DirectorySeparatorChar); }
+                catch (IOException) { return false; }
+                catch (UnauthorizedAccessException) { return false; }
+            }).ToArray();
         }
 
         static void WaitFor(Func<bool> done, string what)
@@ -61,9 +73,9 @@ namespace Tests
             Assert.True(SpinWait.SpinUntil(() => { try { return done(); } catch (IOException) { return false; } }, 60000), "timed out waiting until " + what);
         }
 
-        static int Scalar(string sql) { return Convert.ToInt32(DBHelper.GetDataSets(sql, null, CommandType.Text).Rows[0][0]); }
+        internal static int Scalar(string sql) { return Convert.ToInt32(DBHelper.GetDataSets(sql, null, CommandType.Text).Rows[0][0]); }
 
-        static void SetNewest(string version)
+        internal static void SetNewest(string version)
         {
             DBHelper.ExecuteNonQuerys("update Tab_Version set Version=@V where FileUrl='setup'",
                 new[] { new SqlParameter("@V", version) }, CommandType.Text);
@@ -78,15 +90,17 @@ namespace Tests
             {
                 WithInstall((install, start) =>
                 {
-                    start();
+                    string gd = Directory.CreateDirectory(Path.Combine(install, "Gd")).FullName;
+                    File.WriteAllText(Path.Combine(gd, "F0000.avi"), "an ad the database no longer lists");
+                    start(Exe + ".exe", "");
                     // both built-in routines are listed in the routine list
                     WaitFor(() => new[] { "AD001", "AD004" }.All(code => File.ReadAllText(Path.Combine(install, "sport.xml")).Contains("<" + code + " Name=\"运动操\">")), "the routine list is written");
                     Assert.True(File.Exists(Path.Combine(install, "control.dat")));
                     Assert.EndsWith("运行软件", File.ReadAllLines(Path.Combine(install, "record.log")).Last());
                     WaitFor(() => Scalar("select count(*) from Tab_Logon where IsLogon='1'") > logons, "the logon is recorded");
-                    // the ads listed by the database land in Gd/, the videos saved as .avi
-                    string gd = Path.Combine(install, "Gd");
+                    // the ads listed by the database land in Gd/, the videos saved as .avi; the others are removed
                     WaitFor(() => new[] { "F0001.avi", "E0001.avi", "P0001.png" }.All(f => File.Exists(Path.Combine(gd, f))), "the ads are fetched");
+                    WaitFor(() => !File.Exists(Path.Combine(gd, "F0000.avi")), "the stale ad is removed");
                 });
             }
             finally { SetNewest("1.0.0.1"); }
@@ -98,7 +112,7 @@ namespace Tests
             WithInstall((install, start) =>
             {
                 File.WriteAllText(Path.Combine(install, "version.txt"), "1.0.0.0\n");
-                start();
+                start(Exe + ".exe", "");
                 // PXUpdater.exe -skip fetches the package and writes its files into the install folder
                 WaitFor(() => File.ReadAllText(Path.Combine(install, "version.txt")) == "1.0.0.1\n", "the update package is installed");
                 // it closes and restarts the main program, which takes over the new version it left in pxupdate/

@@ -15,7 +15,7 @@ namespace Tests
         const string MainExe = "皮休健康助理.exe";
 
         // Emits a small exe from C# source into dir (references: framework names or full paths).
-        static void Emit(string dir, string name, string src, params string[] refs)
+        internal static void Emit(string dir, string name, string src, params string[] refs)
         {
             string tmp = Path.Combine(dir, Guid.NewGuid().ToString("N") + ".exe");
             var ps = new CompilerParameters(refs, tmp) { GenerateExecutable = true };

@@ -53,6 +53,8 @@ namespace GALNOFEN
         /// </summary>
         private void Pu_Main_Load(object sender, EventArgs e)
         {
+            // Mono raises Load again whenever the window handle is re-created (ShowInTaskbar does that): set up once
+            this.Load -= Pu_Main_Load;
             Point[] pt = new Point[6];
             int dI = (Width - ClientRectangle.Width) / 2;
             int _dI = Height - ClientRectangle.Height - dI;
@@ -110,8 +112,9 @@ namespace GALNOFEN
             IsViewControl("kaishi", false, false, PU_MainRongQi.Panel1);
             if (isStartRun)
             {
-                WindowState = FormWindowState.Minimized;
+                // before minimizing: Mono never finishes re-creating the handle of a minimized window
                 ShowInTaskbar = false; //不显示任务栏图标
+                WindowState = FormWindowState.Minimized;
             }
         }
         private void Logon()
@@ -512,7 +515,8 @@ namespace GALNOFEN
             }
             else//假加载运动操
             {
-                for (int i = 0; i < RecordTitle.Length; i++)
+                // from the end, so a removal moves no item still to be checked; Items[0] is the "选择运动操" placeholder
+                for (int i = comcb[0].Items.Count - 1; i > 0; i--)
                 {
                     if (Array.IndexOf(RecordTitle, comcb[0].Items[i]) < 0)//判断是否需要删除
                     {

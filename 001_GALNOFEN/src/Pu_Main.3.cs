@@ -345,10 +345,11 @@ namespace GALNOFEN
             this.comboBox6.Size = new System.Drawing.Size(187, 20);
             this.comboBox6.TabIndex = 45;
             this.comboBox6.Text = "选择运动操";
-            this.comboBox6.TextChanged += new System.EventHandler(this.comboBox6_TextChanged);
+            // SelectedIndexChanged: Mono raises no TextChanged when a DropDownList box changes its selection
+            this.comboBox6.SelectedIndexChanged += new System.EventHandler(this.comboBox6_TextChanged);
             // With DropDownList the box accepts no typed text and can only show one of its Items.
             // The placeholder "选择运动操" is the only item here, so other choices have to be added
-            // before a user can pick anything else. TextChanged was attached after Text was
+            // before a user can pick anything else. The handler was attached after Text was
             // assigned, so that assignment does not reach the handler.
             this.comboBox6.DropDownStyle = ComboBoxStyle.DropDownList;
             this.comboBox6.Tag = "Control";
@@ -366,7 +367,7 @@ namespace GALNOFEN
             this.comboBox5.Text = "选择运动操";
             // Despite its name, comboBox6_TextChanged is attached to all six exercise combo boxes.
             // A change to it affects every row, and it receives the row's box as sender.
-            this.comboBox5.TextChanged += new System.EventHandler(this.comboBox6_TextChanged);
+            this.comboBox5.SelectedIndexChanged += new System.EventHandler(this.comboBox6_TextChanged);
             this.comboBox5.DropDownStyle = ComboBoxStyle.DropDownList;
             this.comboBox5.Tag = "Control";
             // 
@@ -381,7 +382,7 @@ namespace GALNOFEN
             this.comboBox4.Size = new System.Drawing.Size(187, 20);
             this.comboBox4.TabIndex = 43;
             this.comboBox4.Text = "选择运动操";
-            this.comboBox4.TextChanged += new System.EventHandler(this.comboBox6_TextChanged);
+            this.comboBox4.SelectedIndexChanged += new System.EventHandler(this.comboBox6_TextChanged);
             this.comboBox4.DropDownStyle = ComboBoxStyle.DropDownList;
             this.comboBox4.Tag = "Control";
             // 
@@ -396,7 +397,7 @@ namespace GALNOFEN
             this.comboBox3.Size = new System.Drawing.Size(187, 20);
             this.comboBox3.TabIndex = 42;
             this.comboBox3.Text = "选择运动操";
-            this.comboBox3.TextChanged += new System.EventHandler(this.comboBox6_TextChanged);
+            this.comboBox3.SelectedIndexChanged += new System.EventHandler(this.comboBox6_TextChanged);
             this.comboBox3.DropDownStyle = ComboBoxStyle.DropDownList;
             this.comboBox3.Tag = "Control";
             // 
@@ -411,7 +412,7 @@ namespace GALNOFEN
             this.comboBox2.Size = new System.Drawing.Size(187, 20);
             this.comboBox2.TabIndex = 41;
             this.comboBox2.Text = "选择运动操";
-            this.comboBox2.TextChanged += new System.EventHandler(this.comboBox6_TextChanged);
+            this.comboBox2.SelectedIndexChanged += new System.EventHandler(this.comboBox6_TextChanged);
             this.comboBox2.DropDownStyle = ComboBoxStyle.DropDownList;
             this.comboBox2.Tag = "Control";
             // 
@@ -426,7 +427,7 @@ namespace GALNOFEN
             this.comboBox1.Size = new System.Drawing.Size(187, 20);
             this.comboBox1.TabIndex = 40;
             this.comboBox1.Text = "选择运动操";
-            this.comboBox1.TextChanged += new System.EventHandler(this.comboBox6_TextChanged);
+            this.comboBox1.SelectedIndexChanged += new System.EventHandler(this.comboBox6_TextChanged);
             this.comboBox1.DropDownStyle = ComboBoxStyle.DropDownList;
             this.comboBox1.Tag = "Control";
             // 

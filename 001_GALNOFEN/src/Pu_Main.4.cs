@@ -414,7 +414,8 @@ namespace GALNOFEN
     controlCC.TimeShutDown = isCheckStatechanged(pU_TimeToShutDBox);
     if (controlCC.TimeShutDown)
     {
-     controlCC.ShutTime = PU_DingShiTimePicker.Text;
+     // in the short time format PU_Alive_Tick compares it with ("9:30", not the picker's "09:30")
+     controlCC.ShutTime = PU_DingShiTimePicker.Value.ToShortTimeString();
     }
     else
     {

@@ -225,8 +225,9 @@ namespace MelteLix
                 pU_Label4.Enabled = true;
                 this.Refresh();
                 System.Threading.Thread.Sleep(500);
-                this.Dispose();
+                // closed before it is disposed: Mono leaves the owner disabled after a modal dialog disposed first
                 this.Close();
+                this.Dispose();
             }
             else
             {
@@ -237,8 +238,8 @@ namespace MelteLix
         private void pU_Label5_Click(object sender, EventArgs e)
         {
             ReturnIndex = 0;
-            this.Dispose();
             this.Close();
+            this.Dispose();
         }
 
         private void SetPWD_Load(object sender, EventArgs e)
@@ -300,8 +301,8 @@ namespace MelteLix
                     pU_Label4.Enabled = true;
                     this.Refresh();
                     System.Threading.Thread.Sleep(500);
-                    this.Dispose();
                     this.Close();
+                    this.Dispose();
                 }
                 else
                 {
@@ -323,8 +324,8 @@ namespace MelteLix
         private void pU_Label2_Click(object sender, EventArgs e)
         {
             ReturnIndex = 0;
-            this.Dispose();
             this.Close();
+            this.Dispose();
         }
     }
 }

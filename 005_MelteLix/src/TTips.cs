@@ -54,8 +54,9 @@ namespace MelteLix
             if (string.IsNullOrEmpty(pwd) || textBox1.Text == pwd)
             {
                 IsPassed = true;
-                this.Dispose();
+                // closed before it is disposed: Mono leaves the owner disabled after a modal dialog disposed first
                 this.Close();
+                this.Dispose();
             }
             else
             {
@@ -67,8 +68,8 @@ namespace MelteLix
         private void pU_Label5_Click(object sender, EventArgs e)
         {
             IsPassed = false;
-            this.Dispose();
             this.Close();
+            this.Dispose();
         }
 
         private void textBox1_KeyPress(object sender, KeyPressEventArgs e)
