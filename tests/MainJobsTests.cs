@@ -30,7 +30,8 @@ class D { [STAThread] static void Main(string[] a) {
   catch (Exception e) { System.IO.File.WriteAllText(""job.err"", e.ToString()); Environment.Exit(1); } } }";
 
         // Runs the script named job; prepare gets the install folder before the start, check after the end.
-        static void RunJob(string job, Action<string> prepare = null, Action<string> check = null)
+        // The driver leaves job.ok when the script is done, unless the program ends itself first.
+        static void RunJob(string job, Action<string> prepare = null, Action<string> check = null, bool programEnds = false)
         {
             MainTests.SetNewest("1.0.0.0");   // the driver has the program's version: no update on offer
             try
@@ -43,7 +44,8 @@ class D { [STAThread] static void Main(string[] a) {
                     Process p = start("driver.exe", "\"" + new Uri(typeof(MainJobsTests).Assembly.CodeBase).LocalPath + "\" " + typeof(MainJobsTests).FullName + " " + job);
                     if (!p.WaitForExit(240000)) { p.Kill(); Assert.True(false, job + " did not finish"); }
                     string error = Path.Combine(install, "job.err");
-                    Assert.True(p.ExitCode == 0, File.Exists(error) ? File.ReadAllText(error) : job + " exited with " + p.ExitCode);
+                    Assert.True(p.ExitCode == 0 && (programEnds || File.Exists(Path.Combine(install, "job.ok"))),
+                        File.Exists(error) ? File.ReadAllText(error) : job + " exited with " + p.ExitCode + " before its end");
                     if (check != null) check(install);
                 });
             }
@@ -70,7 +72,11 @@ class D { [STAThread] static void Main(string[] a) {
                 {
                     while (wait())
                     {
-                        if (!steps.MoveNext()) Environment.Exit(0);
+                        if (!steps.MoveNext())
+                        {
+                            File.WriteAllText(Path.Combine(Application.StartupPath, "job.ok"), job);
+                            Environment.Exit(0);
+                        }
                         wait = steps.Current;
                         until = DateTime.Now.AddSeconds(90);
                         step++;
@@ -181,7 +187,7 @@ class D { [STAThread] static void Main(string[] a) {
                 // 退出 logs the exit and the logout
                 Assert.EndsWith("退出正常", File.ReadAllLines(Path.Combine(install, "record.log")).Last());
                 Assert.True(MainTests.Scalar(logouts) > before);
-            });
+            }, programEnds: true);
         }
 
         static IEnumerable<Func<bool>> Tray()
@@ -214,10 +220,12 @@ class D { [STAThread] static void Main(string[] a) {
             Get<ToolStripMenuItem>("tsmiMinToNotify").PerformClick();
             Assert.False(main.Visible);
             Assert.Null(Get<PXPlayer.PlayerForm>("PU_Player"));
-            // 退出 asks for the password: a wrong one is refused, the right one ends the program
+            // 退出 asks for the password beside the picture ad: a wrong one is refused, the right one ends the program
+            yield return () => File.Exists(Path.Combine(Paths.PU_Gd, "P0001.png"));
             Later(() => Get<ToolStripMenuItem>("tsmiExit").PerformClick());
             yield return () => Dialog<MelteLix.TTips>() != null;
             MelteLix.TTips tips = Dialog<MelteLix.TTips>();
+            Assert.NotNull(Find(tips, "pU_Label3").BackgroundImage);
             tips.Controls.Find("textBox1", true)[0].Text = "wrong";
             Click(tips.Controls.Find("pU_Label4", true)[0]);
             Assert.Contains("密码错误", Text(tips));

@@ -989,7 +989,8 @@ namespace GALNOFEN
 					Logout();
 					disableLogon = false;
 				}
-				else if (time == "00:30" && !disableLogon)
+				// "00:30" as ToShortTimeString writes it ("0:30" in zh-CN), as time is
+				else if (time == DateTime.Parse("00:30").ToShortTimeString() && !disableLogon)
 				{
 					disableLogon = true;
 					Logon();
