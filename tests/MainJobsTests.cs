@@ -26,7 +26,7 @@ namespace Tests
         const string DriverSrc = @"using System; using System.Reflection;
 [assembly: AssemblyVersion(""1.0.0.0"")] [assembly: AssemblyFileVersion(""1.0.0.0"")]
 class D { [STAThread] static void Main(string[] a) {
-  try { Assembly.LoadFrom(a[0]).GetType(a[1]).GetMethod(""Drive"").Invoke(null, new object[] { a[2] }); }
+  try { Assembly.LoadFrom(a[0]).GetType(a[1]).GetMethod(""Drive"", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { a[2] }); }
   catch (Exception e) { System.IO.File.WriteAllText(""job.err"", e.ToString()); Environment.Exit(1); } } }";
 
         // Runs the script named job; prepare gets the install folder before the start, check after the end.
@@ -42,7 +42,7 @@ class D { [STAThread] static void Main(string[] a) {
                     File.Copy(Path.Combine(install, "皮休健康助理.exe.config"), Path.Combine(install, "driver.exe.config"));
                     if (prepare != null) prepare(install);
                     Process p = start("driver.exe", "\"" + new Uri(typeof(MainJobsTests).Assembly.CodeBase).LocalPath + "\" " + typeof(MainJobsTests).FullName + " " + job);
-                    if (!p.WaitForExit(240000)) { p.Kill(); Assert.True(false, job + " did not finish"); }
+                    if (!p.WaitForExit(240000)) { p.Kill(); Assert.Fail(job + " did not finish"); }
                     string error = Path.Combine(install, "job.err");
                     Assert.True(p.ExitCode == 0 && (programEnds || File.Exists(Path.Combine(install, "job.ok"))),
                         File.Exists(error) ? File.ReadAllText(error) : job + " exited with " + p.ExitCode + " before its end");
@@ -56,7 +56,7 @@ class D { [STAThread] static void Main(string[] a) {
 
         /// <summary>Runs Program.Main and walks the script: each step it yields is
         /// polled every 100 ms until true (at most 90 s); the first step waits for the online routine list.</summary>
-        public static void Drive(string job)
+        internal static void Drive(string job)
         {
             var steps = ((IEnumerable<Func<bool>>)typeof(MainJobsTests).GetMethod(job, BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null)).GetEnumerator();
             Func<bool> wait = () => Main != null && Main.IsHandleCreated && Get<SolutionItemList>("solutionItemList2").ItemCollections.Count > 0;

@@ -116,7 +116,13 @@ namespace Tests
                 // PXUpdater.exe -skip fetches the package and writes its files into the install folder
                 WaitFor(() => File.ReadAllText(Path.Combine(install, "version.txt")) == "1.0.0.1\n", "the update package is installed");
                 // it closes and restarts the main program, which takes over the new version it left in pxupdate/
-                WaitFor(() => FileVersionInfo.GetVersionInfo(Path.Combine(install, Exe + ".exe")).FileVersion == "1.0.0.1", "the restarted program takes over the new version");
+                // (read from a copy: Mono's reader crashes on a file rewritten while it is mapped)
+                string copy = Path.Combine(install, "..", "version-check.exe");
+                WaitFor(() =>
+                {
+                    File.Copy(Path.Combine(install, Exe + ".exe"), copy, true);
+                    return FileVersionInfo.GetVersionInfo(copy).FileVersion == "1.0.0.1";
+                }, "the restarted program takes over the new version");
             });
         }
 
