@@ -12,7 +12,7 @@ command -v python3 >/dev/null 2>&1 || need="$need python3"
 # the windows are Chinese: a CJK font, or every label shows boxes
 dpkg -s fonts-wqy-microhei >/dev/null 2>&1 || need="$need fonts-wqy-microhei"
 # the programs run as LANG=zh_CN.UTF-8; without that locale Mono's default encoding is ASCII
-locale -a 2>/dev/null | grep -qi '^zh_CN\.utf-\?8$' || need="$need locales"
+command -v locale-gen >/dev/null 2>&1 || need="$need locales"
 if [ -n "$need" ]; then
   apt-get update -qq
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $need >/dev/null

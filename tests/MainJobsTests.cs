@@ -144,8 +144,6 @@ class D { [STAThread] static void Main(string[] a) {
 
         static string Text(Control c) { return c.Text + string.Concat(c.Controls.Cast<Control>().Select(Text)); }
 
-        static string Log() { return File.ReadAllText(Paths.RecordPath); }
-
         static Func<bool> Seconds(double s)
         {
             DateTime end = DateTime.Now.AddSeconds(s);
@@ -226,11 +224,11 @@ class D { [STAThread] static void Main(string[] a) {
             yield return () => Dialog<MelteLix.TTips>() != null;
             MelteLix.TTips tips = Dialog<MelteLix.TTips>();
             Assert.NotNull(Find(tips, "pU_Label3").BackgroundImage);
-            tips.Controls.Find("textBox1", true)[0].Text = "wrong";
-            Click(tips.Controls.Find("pU_Label4", true)[0]);
+            Find(tips, "textBox1").Text = "wrong";
+            Click(Find(tips, "pU_Label4"));
             Assert.Contains("密码错误", Text(tips));
-            tips.Controls.Find("textBox1", true)[0].Text = "abc123";
-            Click(tips.Controls.Find("pU_Label4", true)[0]);
+            Find(tips, "textBox1").Text = "abc123";
+            Click(Find(tips, "pU_Label4"));
             yield return () => false;   // the program exits
         }
         [Fact]
