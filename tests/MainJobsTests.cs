@@ -245,9 +245,13 @@ class D { [STAThread] static void Main(string[] a) {
             Assert.Equal(1, Get<int>("BtnSelect"));
             SolutionItem ad002 = Item(online, "AD002"), ad003 = Item(online, "AD003");
             Assert.Equal(0, ad002.ProgressBarValue);
-            // a click on the bar downloads the package; it is unpacked into the list and the six schedule rows
+            // a click on the bar downloads the package in 4 ranged segments; it is unpacked into the list and the
+            // six schedule rows
             Click(Get<Control>(ad002, "eProgressBar"));
+            DownloadMag.DTask task = Get<DownloadMag.Download>("downloader").TaskMag.TaskList.Single();
             yield return () => Item(local, "AD002") != null;
+            Assert.Equal(4, task.TaskConfigs.Count);
+            Assert.Equal(File.ReadAllBytes(Path.Combine(DownloadTests.RepoRoot(), "stubs", "www", "sport", "AD002.zip")), File.ReadAllBytes(Paths.DownLoadtemp + "AD002.zip"));
             Assert.Equal(100, ad002.ProgressBarValue);
             Assert.True(File.Exists(Paths.DownLoadSport + "AD002.kavi"));
             Assert.All(Combos(), c => Assert.Contains(Item(local, "AD002").Title, c.Items.Cast<string>()));
@@ -510,9 +514,9 @@ class D { [STAThread] static void Main(string[] a) {
         }
 
         [Fact]
-        public void Video_OpensTheHealthVideoWindow()
+        public void Video_OpensTheHealthVideoWindow_AndTheExitClosesIt()
         {
-            RunJob("Video");
+            RunJob("Video", check: install => Assert.Empty(MainTests.Running(install, "PU_Video.exe")), programEnds: true);
         }
 
         static IEnumerable<Func<bool>> Video()
@@ -520,9 +524,13 @@ class D { [STAThread] static void Main(string[] a) {
             Click("pU_VideoBtn");
             // a 64-bit system runs it as its own program, a 32-bit one opens the window in this one
             if (StaticImpot.Detect3264() == "64")
-                yield return () => MainTests.Running(Application.StartupPath).Any(p => File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains("PU_Video.exe"));
+                yield return () => MainTests.Running(Application.StartupPath, "PU_Video.exe").Any();
             else
                 Assert.True(Get<PU_Video.Video>("PU_video").Visible);
+            // the program's real exit (past the password, as the Tray job goes) ends it too
+            Set("isTrueClosed", true);
+            Main.Close();
+            yield return () => false;
         }
     }
 }

@@ -56,13 +56,13 @@ namespace Tests
             }
         }
 
-        /// <summary>The processes running a program of the folder (under Mono every one is named mono-sgen
-        /// to the others, so they are told apart by their command line).</summary>
-        internal static Process[] Running(string folder)
+        /// <summary>The processes running a program of the folder, or the one named exe (under Mono every one is
+        /// named mono-sgen to the others, so they are told apart by their command line).</summary>
+        internal static Process[] Running(string folder, string exe = "")
         {
             return Process.GetProcesses().Where(p =>
             {
-                try { return File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains(folder + Path.DirectorySeparatorChar); }
+                try { return File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains(folder + Path.DirectorySeparatorChar + exe); }
                 catch (IOException) { return false; }
                 catch (UnauthorizedAccessException) { return false; }
             }).ToArray();
@@ -112,9 +112,11 @@ namespace Tests
             WithInstall((install, start) =>
             {
                 File.WriteAllText(Path.Combine(install, "version.txt"), "1.0.0.0\n");
-                start(Exe + ".exe", "");
-                // PXUpdater.exe -skip fetches the package and writes its files into the install folder
+                Process old = start(Exe + ".exe", "");
+                // PXUpdater.exe -skip fetches the package, ends the main program and writes its files into the
+                // install folder
                 WaitFor(() => File.ReadAllText(Path.Combine(install, "version.txt")) == "1.0.0.1\n", "the update package is installed");
+                Assert.True(old.HasExited, "the updater left the old main program running");
                 // it closes and restarts the main program, which takes over the new version it left in pxupdate/
                 // (read from a copy: Mono's reader crashes on a file rewritten while it is mapped)
                 string copy = Path.Combine(install, "..", "version-check.exe");
@@ -123,6 +125,9 @@ namespace Tests
                     File.Copy(Path.Combine(install, Exe + ".exe"), copy, true);
                     return FileVersionInfo.GetVersionInfo(copy).FileVersion == "1.0.0.1";
                 }, "the restarted program takes over the new version");
+                Assert.Single(Running(install, Exe + ".exe"));
+                // at the newest version the updater's check says so
+                Assert.Equal("您安装的皮休健康助理软件已是最新版本!|False|退出", UpdaterTests.Check(install, start));
             });
         }
 
@@ -134,22 +139,34 @@ namespace Tests
                 .Invoke(main, new object[] { mode, times, fixedTimes });
         }
 
+        // A run time that counts from now: right for the clock read before or after the call, as the minute may turn.
+        static void AssertFromNow(int minutes, Func<string> actual)
+        {
+            string before = DateTime.Now.AddMinutes(minutes).ToShortTimeString();
+            Assert.Contains(actual(), new[] { before, DateTime.Now.AddMinutes(minutes).ToShortTimeString() });
+        }
+
         [Fact]
         public void Schedule_PresetsAndRunTimes()
         {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = new CultureInfo("zh-CN");
-            // the office preset runs at fixed times, written as ToShortTimeString writes them (no leading zero)
-            PU_Control office = new PU_Control("o");
-            Assert.True(office.DingShiOrGuDing);
-            Assert.Equal(new[] { "10:30", "11:50", "14:00", "16:00", "17:50", "20:00" }, GetSportTime(office.Mode, office.Starttime, true));
-            Assert.Equal(new[] { "9:05" }, GetSportTime("z", new[] { "09:05" }, true));
-            // the interval preset runs once, its minutes from now
-            PU_Control interval = new PU_Control("e");
-            Assert.Equal(new[] { DateTime.Now.AddMinutes(30).ToShortTimeString() }, GetSportTime(interval.Mode, interval.Starttime, false));
-            // mode y: start hour, step, end hour: (3-2)*60/30 = 2 runs, each 30 minutes after the last
-            string[] y = GetSportTime("y", new[] { "2", "30", "3" }, false);
-            Assert.Equal(2, y.Length);
-            Assert.Equal(DateTime.Now.AddMinutes(60).ToShortTimeString(), y[1]);
+            try
+            {
+                // the office preset runs at fixed times, written as ToShortTimeString writes them (no leading zero)
+                PU_Control office = new PU_Control("o");
+                Assert.True(office.DingShiOrGuDing);
+                Assert.Equal(new[] { "10:30", "11:50", "14:00", "16:00", "17:50", "20:00" }, GetSportTime(office.Mode, office.Starttime, true));
+                Assert.Equal(new[] { "9:05" }, GetSportTime("z", new[] { "09:05" }, true));
+                // the interval preset runs once, its minutes from now
+                PU_Control interval = new PU_Control("e");
+                AssertFromNow(30, () => GetSportTime(interval.Mode, interval.Starttime, false).Single());
+                // mode y: start hour, step, end hour: (3-2)*60/30 = 2 runs, each 30 minutes after the last
+                string[] y = null;
+                AssertFromNow(60, () => (y = GetSportTime("y", new[] { "2", "30", "3" }, false))[1]);
+                Assert.Equal(2, y.Length);
+            }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
         }
     }
 }

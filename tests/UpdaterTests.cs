@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Text;
-using System.Threading;
 using Microsoft.CSharp;
 using Xunit;
 
@@ -24,92 +23,40 @@ namespace Tests
             File.Move(tmp, Path.Combine(dir, name));
         }
 
-        // A copy of the install folder: the updater with what it loads and the connection file (sct.dbs),
-        // beside a stand-in for the main program, which is not built here: a small exe with its name and
-        // version 1.0.0.0 that, when started, records the registry flag and version it finds.
-        static string MakeInstallCopy(string dir)
-        {
-            string install = Path.Combine(dir, "install");
-            Directory.CreateDirectory(install);
-            foreach (string f in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
-            {
-                string name = Path.GetFileName(f);
-                if (name.StartsWith("PXUpdater.exe") || name.EndsWith(".dll") || name == "sct.dbs")
-                    File.Copy(f, Path.Combine(install, name));
-            }
-            Emit(install, MainExe, "using System; using System.IO; using Microsoft.Win32;\n" +
-                "[assembly: System.Reflection.AssemblyFileVersion(\"1.0.0.0\")]\n" +
-                "class P { static void Main() { RegistryKey k = Registry.LocalMachine.OpenSubKey(@\"SOFTWARE\\GalnoFen\");\n" +
-                "File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, \"started.txt\"), k.GetValue(\"IsUpdate\") + \" \" + k.GetValue(\"Version\")); } }",
-                "System.dll");
-            return install;
-        }
-
-        // Runs mono on an exe of the install folder copy; the updater and its forms find their files
-        // through Application.StartupPath, which is that folder only in a process started from it.
-        static void Run(string dir, string install, string exe, string args)
-        {
-            var psi = new ProcessStartInfo("mono", "\"" + Path.Combine(install, exe) + "\" " + args);
-            psi.UseShellExecute = false;
-            psi.WorkingDirectory = install;
-            // registry and temp folder kept apart for the test
-            psi.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(dir, "registry");
-            psi.EnvironmentVariables["TMPDIR"] = Directory.CreateDirectory(Path.Combine(dir, "temp")).FullName;
-            using (Process p = Process.Start(psi))
-            {
-                if (!p.WaitForExit(120000)) { p.Kill(); Assert.True(false, exe + " did not finish"); }
-            }
-        }
-
         // 检查更新 on a new UserMainForm, made as Main makes it without arguments, in a process started in
-        // the install folder copy; returns "message|upgrade button shown|check button text". With a version
-        // given, it first sets the newest (setup) row to it through DBHelper and returns the rows changed.
-        const string CheckSrc = @"using System; using System.IO; using System.Windows.Forms; using System.Data.SqlClient;
-class D { [STAThread] static void Main(string[] args) {
-  string result;
-  if (args.Length > 0) {
-    result = DBMgr.DBHelper.ExecuteNonQuerys(""UPDATE Tab_Version SET Version=@Version WHERE FileUrl='setup'"",
-      new[] { new SqlParameter(""@Version"", args[0]) }, System.Data.CommandType.Text).ToString();
-  } else {
-    var form = new SuperUpdater.UserMainForm();
-    form.Show();
-    Application.DoEvents();
-    var check = (Button)form.Controls.Find(""btnCheck"", true)[0];
-    check.PerformClick();
-    result = form.Controls.Find(""labelMessage"", true)[0].Text + ""|"" + form.Controls.Find(""btnUpdate"", true)[0].Visible + ""|"" + check.Text;
-  }
-  File.WriteAllText(Path.Combine(Application.StartupPath, ""check.txt""), result);
+        // the install folder copy; returns "message|upgrade button shown|check button text".
+        const string CheckSrc = @"using System; using System.IO; using System.Windows.Forms;
+class D { [STAThread] static void Main() {
+  var form = new SuperUpdater.UserMainForm();
+  form.Show();
+  Application.DoEvents();
+  var check = (Button)form.Controls.Find(""btnCheck"", true)[0];
+  check.PerformClick();
+  File.WriteAllText(Path.Combine(Application.StartupPath, ""check.txt""),
+    form.Controls.Find(""labelMessage"", true)[0].Text + ""|"" + form.Controls.Find(""btnUpdate"", true)[0].Visible + ""|"" + check.Text);
   Environment.Exit(0);
 } }";
 
-        static string Check(string dir, string install, string setNewest = "")
+        internal static string Check(string install, Func<string, string, Process> start)
         {
-            string file = Path.Combine(install, "check.txt");
-            File.Delete(file);
-            Run(dir, install, "check.exe", setNewest);
-            return File.ReadAllText(file);
+            if (!File.Exists(Path.Combine(install, "check.exe")))
+                Emit(install, "check.exe", CheckSrc, "System.dll", "System.Windows.Forms.dll", Path.Combine(install, "PXUpdater.exe"));
+            WaitForExit(start("check.exe", ""));
+            return File.ReadAllText(Path.Combine(install, "check.txt"));
+        }
+
+        static void WaitForExit(Process p)
+        {
+            if (!p.WaitForExit(120000)) { p.Kill(); Assert.Fail("did not finish"); }
         }
 
         [Fact]
-        public void Check_OffersTheNewerVersion_OrSaysUpToDate()
+        public void Check_OffersTheNewerVersion()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "pxu" + Guid.NewGuid().ToString("N"));
-            try
-            {
-                string install = MakeInstallCopy(dir);
-                Emit(install, "check.exe", CheckSrc, "System.dll", "System.Data.dll", "System.Windows.Forms.dll",
-                    Path.Combine(install, "PXUpdater.exe"), Path.Combine(install, "DBMgr.dll"));
-
-                Assert.Equal("皮休健康助理软件已有新版本,您可以升级更新到版本:1.0.0.1|True|检查更新", Check(dir, install));
-
-                Assert.Equal("1", Check(dir, install, "0.9.0.0"));
-                try
-                {
-                    Assert.Equal("您安装的皮休健康助理软件已是最新版本!|False|退出", Check(dir, install));
-                }
-                finally { Check(dir, install, "1.0.0.1"); }
-            }
-            finally { Directory.Delete(dir, true); }
+            // the built main program (1.0.0.0) while the database offers 1.0.0.1; at 1.0.0.1 it is up to date
+            // (MainTests' silent update)
+            MainTests.WithInstall((install, start) =>
+                Assert.Equal("皮休健康助理软件已有新版本,您可以升级更新到版本:1.0.0.1|True|检查更新", Check(install, start)));
         }
 
         static byte[] Udf(params object[] pathsAndContents)
@@ -161,32 +108,17 @@ class D { [STAThread] static void Main(string[] args) {
         }
 
         [Fact]
-        public void SilentUpdate_InstallsThePackage_SetsTheFlag_AndRestartsTheMainProgram()
+        public void SilentUpdate_WithoutTheConnectionFile_EndsAndChangesNothing()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "pxu" + Guid.NewGuid().ToString("N"));
-            try
+            // the check fails: the silent updater must still end (the main program waits for it), leaving the
+            // folder as it was and the main program not restarted
+            MainTests.WithInstall((install, start) =>
             {
-                string install = MakeInstallCopy(dir);
-                File.WriteAllText(Path.Combine(install, "version.txt"), "1.0.0.0\n");
-
-                Run(dir, install, "PXUpdater.exe", "-skip");    // as the main program starts it
-
-                Assert.Equal("1.0.0.1\n", File.ReadAllText(Path.Combine(install, "version.txt")));
-                Assert.True(File.Exists(Path.Combine(install, "pxupdate", "version.txt")));
-                string started = Path.Combine(install, "started.txt");
-                for (int i = 0; i < 100 && !File.Exists(started); i++) Thread.Sleep(200);
-                Thread.Sleep(200);
-                Assert.Equal("1 1.0.0.1", File.ReadAllText(started));
-
-                // without the connection file the check fails: the silent updater must still end (the main
-                // program waits for it), leaving the folder as it was and the main program not restarted
-                string failed = MakeInstallCopy(Path.Combine(dir, "failed"));
-                File.Delete(Path.Combine(failed, "sct.dbs"));
-                Run(Path.Combine(dir, "failed"), failed, "PXUpdater.exe", "-skip");
-                Assert.False(File.Exists(Path.Combine(failed, "version.txt")));
-                Assert.False(File.Exists(Path.Combine(failed, "started.txt")));
-            }
-            finally { Directory.Delete(dir, true); }
+                File.Delete(Path.Combine(install, "sct.dbs"));
+                WaitForExit(start("PXUpdater.exe", "-skip"));
+                Assert.False(File.Exists(Path.Combine(install, "version.txt")));
+                Assert.Empty(MainTests.Running(install, MainExe));
+            });
         }
     }
 }

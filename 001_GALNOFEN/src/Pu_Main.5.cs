@@ -610,7 +610,17 @@ namespace GALNOFEN
 
 				foreach (Process Process_temp in CurrProcess)
 				{
-					if (Process_temp.ProcessName == "PU_Video")
+					// under Mono another process is named after the runtime (mono-sgen): its command line names the exe it runs
+					bool runsVideo = false;
+					try
+					{
+						string cmdline = "/proc/" + Process_temp.Id + "/cmdline";
+						runsVideo = File.Exists(cmdline) && File.ReadAllText(cmdline).Split('\0').Any(arg => Path.GetFileName(arg) == "PU_Video.exe");
+					}
+					catch (Exception)
+					{
+					}
+					if (Process_temp.ProcessName == "PU_Video" || runsVideo)
 					{
 						Process_temp.Kill();
 					}

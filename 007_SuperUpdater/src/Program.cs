@@ -13,13 +13,10 @@ namespace SuperUpdater
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            if (Array.Exists(args, a => a.ToLower() == "-skip"))
+            // the form is disposed before the process ends: its tray icon left to the finalizer crashes under Mono
+            using (UserMainForm form = Array.Exists(args, a => a.ToLower() == "-skip") ? new UserMainForm(true) : new UserMainForm())
             {
-                Application.Run(new UserMainForm(true));
-            }
-            else
-            {
-                Application.Run(new UserMainForm());
+                Application.Run(form);
             }
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -183,7 +184,7 @@ namespace SuperUpdater
                         request.Abort();
 
                         //数据流读取完成,写入到临时文件
-                        FileStream fs = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.Write);
+                        FileStream fs = new FileStream(filePath, FileMode.Create, FileAccess.Write);
                         fs.Write(bufferBytes, 0, bufferBytes.Length);
                         st.Close();
                         sr.Close();
@@ -236,7 +237,17 @@ namespace SuperUpdater
             System.Diagnostics.Process[] myProcess = System.Diagnostics.Process.GetProcesses();
             foreach (System.Diagnostics.Process clsProcess in myProcess)
             {
-                if (clsProcess.ProcessName.ToLower().StartsWith(name.ToLower()))
+                // under Mono another process is named after the runtime (mono-sgen): its command line names the exe it runs
+                bool runsApp = false;
+                try
+                {
+                    string cmdline = "/proc/" + clsProcess.Id + "/cmdline";
+                    runsApp = File.Exists(cmdline) && File.ReadAllText(cmdline).Split('\0').Any(arg => Path.GetFileName(arg) == Path.GetFileName(appFile));
+                }
+                catch (Exception)
+                {
+                }
+                if (clsProcess.ProcessName.ToLower().StartsWith(name.ToLower()) || runsApp)
                 {
                     clsProcess.Kill();
                     clsProcess.Close();

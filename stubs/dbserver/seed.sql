@@ -5,6 +5,8 @@ CREATE TABLE Tab_Version (Version TEXT NOT NULL, DownLoadUrl TEXT, FileUrl TEXT)
 -- the 'setup' row names the newest version; the current version's row names its update package
 INSERT INTO Tab_Version VALUES ('1.0.0.1', 'setup', 'setup');
 INSERT INTO Tab_Version VALUES ('1.0.0.0', 'http://localhost:8080/update/PXUpdate.zip', 'update');
+-- the newest version's own row: it has no newer package to name
+INSERT INTO Tab_Version VALUES ('1.0.0.1', '', 'update');
 
 CREATE TABLE Tab_VideoType (ID INTEGER PRIMARY KEY, Name TEXT NOT NULL, ParentID INTEGER NOT NULL DEFAULT 0);
 INSERT INTO Tab_VideoType VALUES (1, '办公室运动操', 0);
