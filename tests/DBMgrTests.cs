@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text;
 using DBMgr;
 using Xunit;
 
@@ -43,6 +44,27 @@ namespace Tests
             Assert.True(reg.SaveValue("IsUpdate", "1"));
             Assert.Equal("1", new Register(soft).GetValue("IsUpdate"));
             Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(soft);
+        }
+
+        // through the web stand-in (nginx on localhost:8080)
+        [Fact]
+        public void DownLoad_SavesAFileFromTheWebServer()
+        {
+            string dest = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".zip");
+            try
+            {
+                Assert.True(DownloadFile.DownLoad("http://localhost:8080/sport/AD003.zip", dest));
+                byte[] bytes = File.ReadAllBytes(dest);
+                Assert.Equal("PK", Encoding.ASCII.GetString(bytes, 0, 2));
+                Assert.Contains("AD003.kavi", Encoding.ASCII.GetString(bytes));
+
+                Assert.False(DownloadFile.DownLoad("http://localhost:8080/sport/NOSUCH.zip", dest + ".2"));
+            }
+            finally
+            {
+                File.Delete(dest);
+                File.Delete(dest + ".2");
+            }
         }
     }
 }

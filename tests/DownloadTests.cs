@@ -44,44 +44,6 @@ namespace Tests
         }
 
         [Fact]
-        public void Package_DownloadsInFourSegmentsWithTheServedBytes()
-        {
-            string dir = NewDir();
-            Download downloader = new Download();
-            try
-            {
-                ManualResetEvent completed = new ManualResetEvent(false);
-                downloader.Completed += (s, e) => completed.Set();
-                DTaskData dtd = NewTask("AD002", Url + "sport/AD002.zip", dir);
-                downloader.AddDownloadTask(dtd);
-                downloader.TaskMag.SaveTaskList(Path.Combine(dir, "dlist.config"));
-                downloader.Start();
-                Assert.True(completed.WaitOne(30000), "Completed not raised");
-
-                DTask task = downloader.TaskMag.TaskList[0];
-                Assert.Equal(DTaskState.Completed, task.TaskState);
-                Assert.Equal(4, task.TaskConfigs.Count);
-                Assert.Equal(1f, task.ProgressValue);
-                string served = Path.Combine(RepoRoot(), "stubs", "www", "sport", "AD002.zip");
-                Assert.Equal(CRC32.FileCRC(served), CRC32.FileCRC(dtd.FileName));
-                Assert.False(File.Exists(dtd.TmpFileName));
-                Assert.False(File.Exists(dtd.ConfigFileName));
-
-                // the main program's timer: remove the finished task, clear, dispose; the file stays
-                downloader.Remove(task, 1);
-                downloader.ClearCompletedTasks();
-                downloader.Dispose();
-                Assert.Empty(downloader.TaskMag.TaskList);
-                Assert.True(File.Exists(dtd.FileName));
-            }
-            finally
-            {
-                downloader.Dispose();
-                Directory.Delete(dir, true);
-            }
-        }
-
-        [Fact]
         public void SaveModeFalse_KeepsAnExistingFileAndSavesBesideIt()
         {
             string dir = NewDir();

@@ -191,12 +191,15 @@ namespace Tests
             if (string.IsNullOrEmpty(dir)) dir = Path.Combine(Path.GetTempPath(), "galnofen-mail");
             Directory.CreateDirectory(dir);
             string email = "owner" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@mail.example";
+            // an address the mail server takes but the dialog's rule refuses (no dot after the @)
+            string invalid = email.Replace("@mail.example", "@mail");
+            string refused = null;
             WithPasswordFile(() => OnSta(() =>
             {
-                // no valid e-mail stored: nothing is sent
-                StorePassword("lost-pw", "");
+                // no valid e-mail stored: 发送 says so and sends nothing
+                StorePassword("lost-pw", invalid);
                 var none = new SendSU();
-                WhenShown(none, () => { Click(none, "pU_Label4"); Click(none, "pU_Label5"); });
+                WhenShown(none, () => { Click(none, "pU_Label4"); refused = Find(none, "pU_Label6").Text; Click(none, "pU_Label5"); });
                 Assert.Equal(0, none.showDlg());
 
                 File.Delete(Paths.PwdPath);
@@ -205,10 +208,13 @@ namespace Tests
                 WhenShown(frm, () => Click(frm, "pU_Label4"));
                 Assert.Equal(1, frm.showDlg());
             }));
-            string[] mails = Directory.GetFiles(dir, "*.eml")
-                .Where(f => File.ReadAllText(f).Contains("X-Envelope-To: <" + email + ">")).ToArray();
+            Func<string, string[]> mailsTo = to => Directory.GetFiles(dir, "*.eml")
+                .Where(f => File.ReadAllText(f).Contains("X-Envelope-To: <" + to + ">")).ToArray();
+            string[] mails = mailsTo(email);
             try
             {
+                Assert.Equal("没有设置有效的邮箱", refused);
+                Assert.Empty(mailsTo(invalid));
                 Assert.Single(mails);
                 Assert.Contains("lost-pw", MailBody(File.ReadAllText(mails[0])));
             }

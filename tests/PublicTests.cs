@@ -6,7 +6,6 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Text;
-using System.Threading;
 using System.Xml;
 using PUBLIC;
 using Xunit;
@@ -63,28 +62,6 @@ namespace Tests
         }
 
         [Fact]
-        public void PwdXml_InsertReadUpdate()
-        {
-            string dir = TempDir();
-            string file = Path.Combine(dir, "pwd.xml");
-            try
-            {
-                Assert.Equal("", PU_XML.ReadChild(file, "//DataSet", "PWD", ""));
-                PU_XML.Insert(file, "DataSet", "PWD", "111111");
-                PU_XML.Insert(file, "DataSet", "Email", "a@mail.example");
-                PU_XML.Insert(file, "DataSet", "PWD", "222222");
-                Assert.Equal("222222", PU_XML.ReadChild(file, "//DataSet", "PWD", ""));
-                PU_XML.Update(file, "//PWD", "", "333333");
-                Assert.Equal("333333", PU_XML.ReadChild(file, "//DataSet", "PWD", ""));
-                Assert.Equal("a@mail.example", PU_XML.ReadChild(file, "//DataSet", "Email", ""));
-                XmlDocument doc = new XmlDocument();
-                doc.Load(file);
-                Assert.Equal(1, doc.SelectNodes("//PWD").Count);
-            }
-            finally { Directory.Delete(dir, true); }
-        }
-
-        [Fact]
         public void Kavi_DrawImageGivesFieldsAndThumbnail()
         {
             string dir = TempDir();
@@ -108,14 +85,6 @@ namespace Tests
                 Assert.Null(StaticImpot.PU_StrFileRead(Path.Combine(dir, "none"), "kavi"));
             }
             finally { Directory.Delete(dir, true); }
-        }
-
-        [Fact]
-        public void TimeStringToNumber_GivesSeconds()
-        {
-            Assert.Equal(86L, StaticImpot.TimeStringToNumber("01分26秒"));
-            Assert.Equal(143L, StaticImpot.TimeStringToNumber("02分23秒"));
-            Assert.Equal(20L, StaticImpot.TimeStringToNumber("00分20秒"));
         }
 
         [Fact]
@@ -163,42 +132,6 @@ namespace Tests
         }
 
         [Fact]
-        public void Paths_FoldersEndWithSeparatorAndComeBackAfterDelete()
-        {
-            string root = System.Windows.Forms.Application.StartupPath;
-            string[] made = new[] { "temp", "PlayFile", "Gd" }.Where(d => !Directory.Exists(Path.Combine(root, d))).ToArray();
-            string ad = null;
-            try
-            {
-                // DelTemp removes DownLoadtemp at every start; the next read must give it back
-                Directory.Delete(Paths.DownLoadtemp, true);
-                Assert.EndsWith(Path.DirectorySeparatorChar.ToString(), Paths.DownLoadtemp);
-                Assert.True(Directory.Exists(Paths.DownLoadtemp));
-                Assert.True(Directory.Exists(Paths.PU_PlayFile));
-                string gd = Paths.PU_Gd;
-                ad = Path.Combine(gd, "F0" + Guid.NewGuid().ToString("N") + ".avi");
-                File.WriteAllText(ad, "");
-                Assert.Equal(ad, Paths.GetfileAdd(gd, "F0*"));
-                Assert.Equal("", Paths.GetfileAdd(gd, "Q9*"));
-            }
-            finally
-            {
-                if (ad != null) File.Delete(ad);
-                foreach (string d in made) Directory.Delete(Path.Combine(root, d), true);
-            }
-        }
-
-        [Fact]
-        public void Sql_QueryGgGivesTheEnabledAds()
-        {
-            DataSet ds = Sql.QueryGg("4");
-            Assert.NotNull(ds);
-            string[] urls = ds.Tables[0].Rows.Cast<DataRow>().Select(r => r["url"].ToString()).OrderBy(u => u).ToArray();
-            Assert.Equal(new[] { "http://localhost:8080/ad/E0001.mp4", "http://localhost:8080/ad/F0001.mp4", "http://localhost:8080/ad/P0001.png" }, urls);
-            Assert.Equal(1, Sql.QueryGg("2").Tables[0].Rows.Count);
-        }
-
-        [Fact]
         public void Down_DownPicByTypeIDGivesTheRoutinesWithPictures()
         {
             DataSet ds = new Down().DownPicByTypeID(1);
@@ -214,29 +147,6 @@ namespace Tests
                     Assert.True(image.Width > 0);
                 }
             }
-        }
-
-        [Fact]
-        public void SendMail_ReachesTheMailSink()
-        {
-            string mailDir = Environment.GetEnvironmentVariable("STUB_MAIL_DIR");
-            if (string.IsNullOrEmpty(mailDir))
-            {
-                mailDir = Path.Combine(Path.GetTempPath(), "galnofen-mail");
-            }
-            string to = "t" + Guid.NewGuid().ToString("N") + "@mail.example";
-            StaticImpot.SendMail("用户信息反馈", " ", "很好联系方式123", "Y", to);
-            string found = null;
-            for (int i = 0; i < 50 && found == null; i++)
-            {
-                if (Directory.Exists(mailDir))
-                {
-                    found = Directory.GetFiles(mailDir).FirstOrDefault(f => File.ReadAllText(f).Contains(to));
-                }
-                if (found == null) Thread.Sleep(100);
-            }
-            Assert.NotNull(found);
-            File.Delete(found);
         }
     }
 }

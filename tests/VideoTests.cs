@@ -78,6 +78,7 @@ namespace Tests
         {
             var tree = Find<TreeView>(video, "tvLeiBie");
             PumpUntil(() => tree.Nodes.Count > 0, "the categories are listed");
+            Assert.Equal(new[] { "办公室运动操", "颈椎保健", "眼睛保健" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
             TreeNode neck = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "颈椎保健");
             tree.SelectedNode = neck;
             PumpUntil(() => neck.Nodes.Count > 0, "the subcategories are listed");
@@ -86,32 +87,6 @@ namespace Tests
             var list = Find<SolutionItemList>(video, "solutionItemList1");
             PumpUntil(() => list.ItemCollections.Count > 0, "the items are listed");
             return list;
-        }
-
-        [Fact]
-        public void Video_ListsTheTopLevelCategories()
-        {
-            WithVideo(video =>
-            {
-                var tree = Find<TreeView>(video, "tvLeiBie");
-                PumpUntil(() => tree.Nodes.Count > 0, "the categories are listed");
-                Assert.Equal(new[] { "办公室运动操", "颈椎保健", "眼睛保健" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
-            });
-        }
-
-        [Fact]
-        public void Video_ChoosingASubcategoryListsItsItems()
-        {
-            WithVideo(video =>
-            {
-                var list = ChooseNeckStretch(video);
-                Assert.Equal(1, list.ItemCollections.Count);
-                SolutionItem item = list.ItemCollections[0];
-                Assert.Equal("VD001", item.Code);
-                Assert.Equal("颈部拉伸练习", item.Title);
-                Assert.Equal("00分20秒", item.Strings[0]);
-                Assert.NotNull(item.Image);
-            });
         }
 
         static int[] Counts(string code)
@@ -132,7 +107,13 @@ namespace Tests
             {
                 WithVideo(video =>
                 {
-                    SolutionItem item = ChooseNeckStretch(video).ItemCollections[0];
+                    var list = ChooseNeckStretch(video);
+                    Assert.Equal(1, list.ItemCollections.Count);
+                    SolutionItem item = list.ItemCollections[0];
+                    Assert.Equal("VD001", item.Code);
+                    Assert.Equal("颈部拉伸练习", item.Title);
+                    Assert.Equal("00分20秒", item.Strings[0]);
+                    Assert.NotNull(item.Image);
                     typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
                         .Invoke(item.ePicture, new object[] { EventArgs.Empty });
                     PumpUntil(() => video.OwnedForms.OfType<PlayerForm>().Any(), "the player opens");
