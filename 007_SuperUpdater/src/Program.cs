@@ -13,10 +13,13 @@ namespace SuperUpdater
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            // the form is disposed before the process ends: its tray icon left to the finalizer crashes under Mono
-            using (UserMainForm form = Array.Exists(args, a => a.ToLower() == "-skip") ? new UserMainForm(true) : new UserMainForm())
+            if (Array.Exists(args, a => a.ToLower() == "-skip"))
             {
-                Application.Run(form);
+                Application.Run(new UserMainForm(true));
+            }
+            else
+            {
+                Application.Run(new UserMainForm());
             }
         }
     }

@@ -9,6 +9,9 @@ namespace SuperUpdater
             if (disposing && (components != null))
             {
                 components.Dispose();
+                // Mono's NotifyIcon(IContainer) leaves the icon out of the container; one left to the finalizer
+                // crashes the updater's exit
+                notifyIcon.Dispose();
             }
             base.Dispose(disposing);
         }
