@@ -2,7 +2,7 @@
 """Usage: python3 mailsink.py [port]   (listens on 127.0.0.1, default port 2525)
 
 Each mail is written as <time>-<n>.eml: X-Envelope-From / X-Envelope-To lines, then the message
-as received (dot-stuffing removed). AUTH PLAIN/LOGIN are accepted with any credentials.
+as received (dot-stuffing removed).
 """
 import itertools
 import os
@@ -26,6 +26,12 @@ class Handler(socketserver.StreamRequestHandler):
         return None if not line else line.rstrip(b"\r\n")
 
     def handle(self):
+        try:
+            self.serve()
+        except OSError:
+            pass   # the client went away (run.sh's port probe connects and closes at once)
+
+    def serve(self):
         sender, rcpts = None, []
         self.reply("220 localhost mail stand-in ready")
         while True:
@@ -36,21 +42,9 @@ class Handler(socketserver.StreamRequestHandler):
             verb = text[:4].upper()
             if verb == "EHLO":
                 self.reply("250-localhost")
-                self.reply("250-8BITMIME")
-                self.reply("250 AUTH PLAIN LOGIN")
+                self.reply("250 8BITMIME")
             elif verb == "HELO":
                 self.reply("250 localhost")
-            elif verb == "AUTH":
-                parts = text.split()
-                if len(parts) > 1 and parts[1].upper() == "LOGIN":
-                    self.reply("334 VXNlcm5hbWU6")
-                    self.read_line()
-                    self.reply("334 UGFzc3dvcmQ6")
-                    self.read_line()
-                elif len(parts) == 2:
-                    self.reply("334 ")
-                    self.read_line()
-                self.reply("235 2.7.0 Authentication successful")
             elif verb == "MAIL":
                 sender, rcpts = text.split(":", 1)[1].strip(), []
                 self.reply("250 OK")

@@ -1,5 +1,6 @@
 # Generator of the web stand-in's files (stubs/www) and of the main program's built-in routines (001_GALNOFEN/Sport).
-"""Usage: python3 stubs/make_www.py   (from anywhere; rewrites the files, the same bytes each run)
+"""Usage: python3 stubs/make_www.py   (from anywhere; rewrites the files, the same bytes each run;
+stubs/run.sh runs it as the stand-ins start)
 
 A .kavi is a PUBLIC.Packer archive: per entry an Int64 LE length, the name in 256 bytes of
 UTF-16LE (NUL padded), then the data. Entries: <code>.png, <code>.txt, <code>.mp4, <code>.lrc.

@@ -54,6 +54,8 @@ if [ -z "${DISPLAY:-}" ]; then
 fi
 
 export MONO_IOMAP=all
+# the main window's ? button starts IEXPLORE.EXE: the stand-in in stubs/browser prints the address instead
+export PATH="$STUBS_DIR/browser:$PATH"
 
 # DBHelper reaches the database as dbserver.example and takes its first address: map it, IPv4 only
 grep -q '^[^#]*[[:space:]]dbserver\.example\([[:space:]]\|$\)' /etc/hosts || echo "127.0.0.1 dbserver.example" >> /etc/hosts
@@ -70,10 +72,11 @@ fi
 export STUB_MAIL_DIR="${STUB_MAIL_DIR:-${TMPDIR:-/tmp}/galnofen-mail}"
 mkdir -p "$STUB_MAIL_DIR"
 
-# the stand-ins: database (TDS on sqlite3), mail sink, and nginx serving stubs/www from a temp prefix
+# the stand-ins: database (TDS on sqlite3), mail sink, and nginx serving stubs/www (made here) from a temp prefix
 start_bg 1433 python3 "$STUBS_DIR/dbserver/server.py" 1433
 start_bg 2525 python3 "$STUBS_DIR/mailsink.py" 2525
 if port_free 8080; then
+  python3 "$STUBS_DIR/make_www.py"
   STUB_RUN_DIR=$(mktemp -d "${TMPDIR:-/tmp}/galnofen-web.XXXXXX")
   mkdir -p "$STUB_RUN_DIR/temp"
   ln -s "$STUBS_DIR/www" "$STUB_RUN_DIR/www"

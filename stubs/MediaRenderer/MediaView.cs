@@ -23,9 +23,6 @@ namespace MediaRenderer
             DoubleBuffered = true;
         }
 
-        /// <summary>Files now playing together (video, dubbing, music).</summary>
-        public string[] Files { get { return files; } }
-
         /// <summary>Milliseconds played since Play, pauses left out.</summary>
         public long Position { get { return clock.ElapsedMilliseconds; } }
 

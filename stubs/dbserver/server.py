@@ -74,11 +74,7 @@ def translate(sql):
         p = re.sub(r"(?i)\[?\bdbo\]?\.", "", p)
         p = re.sub(r"(?i)\bN$", "", p) if i + 1 < len(parts) else p   # N'...' literal
         out.append(p)
-    sql = "".join(out)
-    m = re.match(r"(?is)^(\s*select\s+(?:distinct\s+)?)top\s*\(?\s*(\d+)\s*\)?(.*?)(;?\s*)$", sql)
-    if m:
-        sql = m.group(1) + m.group(3) + " LIMIT " + m.group(2) + m.group(4)
-    return sql
+    return "".join(out)
 
 
 def split_statements(sql):
@@ -96,8 +92,6 @@ def split_statements(sql):
 def sqlite_connect():
     con = sqlite3.connect(DB_FILE, timeout=10, isolation_level=None, check_same_thread=False)
     con.create_function("getdate", 0, lambda: time.strftime("%Y-%m-%d %H:%M:%S"))
-    con.create_function("isnull", 2, lambda a, b: b if a is None else a)
-    con.create_function("len", 1, lambda s: None if s is None else len(str(s).rstrip()))
     return con
 
 
@@ -179,20 +173,11 @@ class Reader:
 
     def typed_value(self):
         t = self.u8()
-        if t in (0x26, 0x68, 0x6D, 0x6E, 0x24):     # INTN BITN FLTN MONEYN GUID
+        if t in (0x26, 0x68):                       # INTN BITN
             self.u8()
             n = self.u8()
             raw = self.take(n)
-            if n == 0:
-                return None
-            if t == 0x6D:
-                return struct.unpack("<d" if n == 8 else "<f", raw)[0]
-            if t == 0x6E:
-                v = int.from_bytes(raw[4:] + raw[:4], "little", signed=True) if n == 8 else int.from_bytes(raw, "little", signed=True)
-                return v / 10000.0
-            if t == 0x24:
-                return raw.hex()
-            return int.from_bytes(raw, "little", signed=True)
+            return int.from_bytes(raw, "little", signed=True) if n else None
         if t in (0x30, 0x34, 0x38, 0x7F, 0x32):     # fixed INT1 INT2 INT4 INT8 BIT
             n = {0x30: 1, 0x34: 2, 0x38: 4, 0x7F: 8, 0x32: 1}[t]
             return int.from_bytes(self.take(n), "little", signed=t != 0x30)
@@ -212,29 +197,6 @@ class Reader:
                 return self.plp()
             n = self.u16()
             return None if n == 0xFFFF else self.take(n)
-        if t in (0x63, 0x23):                       # NTEXT TEXT
-            self.u32()
-            self.take(5)
-            n = self.u32()
-            return None if n == 0xFFFFFFFF else self.take(n).decode("utf-16-le" if t == 0x63 else "latin-1")
-        if t in (0x6A, 0x6C):                       # DECIMALN NUMERICN
-            self.u8()
-            self.u8()
-            scale = self.u8()
-            n = self.u8()
-            if n == 0:
-                return None
-            raw = self.take(n)
-            v = int.from_bytes(raw[1:], "little") / (10 ** scale)
-            return v if raw[0] else -v
-        if t == 0x6F:                               # DATETIMN
-            self.u8()
-            n = self.u8()
-            if n == 0:
-                return None
-            days, ticks = struct.unpack("<ii", self.take(8)) if n == 8 else struct.unpack("<HH", self.take(4))
-            secs = days * 86400 + (ticks / 300.0 if n == 8 else ticks * 60) - 25567 * 86400
-            return time.strftime("%Y-%m-%d %H:%M:%S", time.gmtime(secs))
         raise ValueError("parameter type 0x%02x is not supported" % t)
 
 
@@ -256,15 +218,11 @@ def parse_rpc(data):
 class Session:
     def __init__(self):
         self.con = sqlite_connect()
-        self.nocount = False
 
     def run(self, sql, params, done_token):
         """Runs each statement; returns (token bytes, ok)."""
         out = bytearray()
         for stmt in split_statements(sql):
-            if re.match(r"(?is)^\s*set\s+nocount\s+(on|off)\s*;?\s*$", stmt):
-                self.nocount = stmt.lower().split()[2].startswith("on")
-                continue
             stmt = translate(stmt)
             names = set(re.findall(r"[@:$](\w+)", re.sub(r"'(?:[^']|'')*'", "", stmt)))
             args = {k: v for k, v in params.items() if k in names}
@@ -278,7 +236,7 @@ class Session:
                     word = stmt.split(None, 1)[0].lower() if stmt.split() else ""
                     curcmd = {"insert": 0xC3, "delete": 0xC4, "update": 0xC5}.get(word, 0)
                     count = cur.rowcount if cur.rowcount >= 0 else 0
-                    status = DONE_MORE | (0 if self.nocount or not curcmd else DONE_COUNT)
+                    status = DONE_MORE | (DONE_COUNT if curcmd else 0)
                     out += done(done_token, status, curcmd, count)
             except (sqlite3.Error, ValueError) as e:
                 out += error_token(50000, "sqlite: %s" % e)
