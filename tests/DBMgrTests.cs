@@ -46,6 +46,14 @@ namespace Tests
             Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(soft);
         }
 
+        // through the database stand-in
+        [Fact]
+        public void Scalar_TellsAFailedQueryFromAnEmptyResult()
+        {
+            Assert.Equal("", DBHelper.Scalar("select Version from Tab_Version where Version='0'", null, System.Data.CommandType.Text));
+            Assert.Null(DBHelper.Scalar("select Version from NoSuchTable", null, System.Data.CommandType.Text));
+        }
+
         // through the web stand-in (nginx on localhost:8080)
         [Fact]
         public void DownLoad_SavesAFileFromTheWebServer()

@@ -240,7 +240,8 @@ namespace DBMgr
                 return "";
             }
             catch { }
-            return "";
+            // a failed query gives null, a query without a value ""
+            return null;
         }
     }
 }

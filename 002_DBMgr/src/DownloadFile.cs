@@ -17,6 +17,7 @@ namespace DBMgr
         /// <returns>true:成功 false:失败</returns>
         public static bool DownLoad(string scrFile, string destFile)
         {
+            WebResponse response = null;
             try
             {
 
@@ -25,7 +26,7 @@ namespace DBMgr
 
                 //连接远程服务器
                 WebRequest req = WebRequest.Create(new Uri(FileNameUrl));
-                WebResponse response = req.GetResponse();
+                response = req.GetResponse();
 
                 //获取服务器上文件的大小
                 FileSize = response.ContentLength;
@@ -65,6 +66,7 @@ namespace DBMgr
 
             catch (Exception)
             {
+                if (response != null) response.Close();
                 return false;
             }
         }

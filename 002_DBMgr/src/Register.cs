@@ -14,7 +14,10 @@ namespace DBMgr
         {
             RegistryKey rs = Registry.ClassesRoot.OpenSubKey(ExtendName);
             if (rs != null)
+            {
+                rs.Close();
                 return true;
+            }
             else
                 return false;
         }
@@ -68,8 +71,8 @@ namespace DBMgr
             
             try
             {
-                RegistryKey registryKey = rootRegistry.OpenSubKey(softwareKey);
-                resultString = registryKey.GetValue(key).ToString();
+                using (RegistryKey registryKey = rootRegistry.OpenSubKey(softwareKey))
+                    resultString = registryKey.GetValue(key).ToString();
             }
             catch { }
 
@@ -99,6 +102,7 @@ namespace DBMgr
                 registryKey = rootRegistry.CreateSubKey(softwareKey);
 
             registryKey.SetValue(key, (object)value);
+            registryKey.Close();
 
             return true;
         }

@@ -11,7 +11,7 @@ namespace DBMgr
         {
             string newVersion=null;
             string url=null;
-            string sql = "SELECT Version ,DownLoadUrl  FROM Tab_Version WHERE FileUrl='setup' or Version=@Version";
+            string sql = "SELECT Version ,DownLoadUrl ,FileUrl FROM Tab_Version WHERE FileUrl='setup' or Version=@Version";
             SqlParameter[] paras = { new SqlParameter("@Version", currVersion ?? "") };
             DataSet ds = DBHelper.GetDataSet(sql, paras, CommandType.Text);
             if (ds != null)
@@ -20,7 +20,7 @@ namespace DBMgr
                 {
                     for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                     {
-                        if (ds.Tables[0].Rows[i]["DownLoadUrl"].ToString() == "setup")
+                        if (ds.Tables[0].Rows[i]["FileUrl"].ToString() == "setup")
                         {
                             newVersion = ds.Tables[0].Rows[i]["Version"].ToString();
                         }

@@ -2,8 +2,8 @@
 -- Web files named here are served by the nginx stand-in (stubs/www on http://localhost:8080/).
 
 CREATE TABLE Tab_Version (Version TEXT NOT NULL, DownLoadUrl TEXT, FileUrl TEXT);
--- the 'setup' row names the newest version; the current version's row names its update package
-INSERT INTO Tab_Version VALUES ('1.0.0.1', 'setup', 'setup');
+-- the 'setup' row (FileUrl) names the newest version and its address; the current version's row names its update package
+INSERT INTO Tab_Version VALUES ('1.0.0.1', 'http://localhost:8080/update/PXUpdate.zip', 'setup');
 INSERT INTO Tab_Version VALUES ('1.0.0.0', 'http://localhost:8080/update/PXUpdate.zip', 'update');
 -- the newest version's own row: it has no newer package to name
 INSERT INTO Tab_Version VALUES ('1.0.0.1', '', 'update');
