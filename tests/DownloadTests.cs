@@ -61,6 +61,14 @@ namespace Tests
                 Assert.Equal(Path.Combine(dir, "AD003(1).zip"), dtd.FileName);
                 Assert.Equal("old", File.ReadAllText(Path.Combine(dir, "AD003.zip")));
                 Assert.Equal(new FileInfo(Path.Combine(RepoRoot(), "stubs", "www", "sport", "AD003.zip")).Length, new FileInfo(dtd.FileName).Length);
+
+                // the task list, saved as the main program saves it, loads back once however often it is loaded
+                string list = Path.Combine(dir, "dlist.config");
+                downloader.TaskMag.SaveTaskList(list);
+                DTaskMag loaded = new DTaskMag(list);
+                loaded.LoadTaskList();
+                loaded.LoadTaskList();
+                Assert.Equal("AD003", Assert.Single(loaded.TaskList).Name);
             }
             finally
             {

@@ -832,10 +832,11 @@ namespace DownloadMag
         /// </summary>
         public void onTaskCompleted()
         {
-            // This guard keeps a second finishing call from moving the file again.
-            if (m_State != DTaskState.Completed)
+            // This guard, checked and set under the lock, keeps a second finishing call from
+            // moving the file again.
+            lock (m_fstreamLock)
             {
-                lock (m_fstreamLock)
+                if (m_State != DTaskState.Completed)
                 {
                     // The stream must be closed before the move, because an open handle blocks the
                     // rename.
@@ -851,8 +852,8 @@ namespace DownloadMag
                     // The config file is only needed to resume, so it is removed once the file is
                     // in place.
                     File.Delete(m_TaskData.ConfigFileName);
+                    State = DTaskState.Completed;
                 }
-                State = DTaskState.Completed;
             }
         }
 
@@ -915,7 +916,8 @@ namespace DownloadMag
         /// <param name="e"></param>
         private void TaskWorkThreadWriteToMemoryStream(object sender, WriteToStreamEventArgs e)
         {
-            m_DownloadSize += e.Length;
+            // the workers report from their own threads
+            System.Threading.Interlocked.Add(ref m_DownloadSize, e.Length);
             if (this.e_TaskWriteToMemoryStream != null)
                 this.e_TaskWriteToMemoryStream(this, e);
             // Progress listeners get null event args and must read the values from the task.

@@ -243,11 +243,14 @@ namespace DownloadMag
         protected internal void doLoadTaskList(string fileName)
         {
             XmlSerializer xs = new XmlSerializer(typeof(DTaskDataList));
-            FileStream fstream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read); 
-            // Loading replaces the data list, then Add rebuilds a DTask for each entry and appends
-            // it to m_TaskList without clearing it first.
-            m_TaskDataList = (DTaskDataList)xs.Deserialize(fstream);
-            fstream.Close();
+            using (FileStream fstream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                // Loading replaces the data list and the task list, then Add rebuilds a DTask for
+                // each entry.
+                m_TaskDataList = (DTaskDataList)xs.Deserialize(fstream);
+                fstream.Close();
+            }
+            m_TaskList.Clear();
             foreach (DTaskData td in m_TaskDataList.TaskDataList)
             {
                 Add(td);
@@ -276,11 +279,14 @@ namespace DownloadMag
         public DTask LoadTask(string filename)
         {
             XmlSerializer xs = new XmlSerializer(typeof(DTaskData) );
-            FileStream fstream = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.Read);
-            // The returned task is not added to TaskList and has no handlers attached until it is
-            // passed through the manager.
-            DTask task = new DTask(this, (DTaskData)xs.Deserialize(fstream));
-            fstream.Close();
+            DTask task;
+            using (FileStream fstream = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                // The returned task is not added to TaskList and has no handlers attached until it
+                // is passed through the manager.
+                task = new DTask(this, (DTaskData)xs.Deserialize(fstream));
+                fstream.Close();
+            }
 
             return task;
         }

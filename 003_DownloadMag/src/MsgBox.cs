@@ -283,6 +283,7 @@ namespace DownloadMag
             this.Shown += new System.EventHandler(this.MsgBox_Shown);
             this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.MsgBox_MouseDown);
             this.Load += new System.EventHandler(this.MsgBox_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.MsgBox_FormClosed);
             this.pan_okcancel.ResumeLayout(false);
             this.pan_okcancel.PerformLayout();
             this.pan_yesno.ResumeLayout(false);
@@ -391,6 +392,8 @@ namespace DownloadMag
                     break;
                 case MsgBoxButtons.YESNO:
                     DialogResult = DialogResult.No;
+                    this.AcceptButton = btn_yes;
+                    this.CancelButton = btn_no;
                     pan_yesno.Show();
                     m_defResult = defResult ? DialogResult.Yes : DialogResult.No;
                     m_defStr = defResult ? "确认" : "取消";
@@ -609,6 +612,15 @@ namespace DownloadMag
             this.timer2.Stop();
             this.DialogResult = DialogResult.Cancel;
             this.Close();
+        }
+
+        /// <summary>
+        /// A box closed from its title bar (or Alt+F4) stops the countdown too.
+        /// </summary>
+        private void MsgBox_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            this.timer1.Stop();
+            this.timer2.Stop();
         }
 
         private void MsgBox_Load(object sender, EventArgs e)
