@@ -103,6 +103,56 @@ namespace Tests
         }
 
         [Fact]
+        public void Tile_StyleSetAgainOrSwitched_KeepsOneBottomRowAndOneSetOfHandlers()
+        {
+            RunSta(() =>
+            {
+                using (Bitmap image = new Bitmap(144, 90))
+                using (Form form = new Form { ShowInTaskbar = false })
+                {
+                    // a Matching list sets the tile's own style once more
+                    SolutionItemList list = new SolutionItemList();
+                    int clicks = 0;
+                    list.ClickDownload += (s, e) => clicks++;
+                    form.Controls.Add(list);
+                    form.Show();
+                    SolutionItem tile = new SolutionItem("AD002", image, "运动操", new[] { "01分26秒", "2", "全身" }, ItemStyles.Button);
+                    list.Add(tile);
+                    Raise(Find<EProgressBar>(tile), "OnClick", EventArgs.Empty);
+                    Assert.Equal(1, clicks);
+
+                    // switched to the label style, the bar and the cancel button leave the tile
+                    tile.ItemStyle = ItemStyles.ImageAndText;
+                    Assert.Null(Find<EProgressBar>(tile));
+                    Assert.Null(Find<EButton>(tile));
+
+                    // the label style given to the constructor shows the duration
+                    SolutionItem label = new SolutionItem("AD003", image, "运动操", new[] { "03:20", "", "" }, ItemStyles.ImageAndText);
+                    Assert.Equal("时长:03:20   ", Find<Label>(label).Text);
+                }
+            });
+        }
+
+        [Fact]
+        public void EButton_FadesEachImageAtTheChosenAlpha()
+        {
+            using (Bitmap red = new Bitmap(4, 4))
+            using (Bitmap blue = new Bitmap(4, 4))
+            using (EButton button = new EButton())
+            {
+                using (Graphics g = Graphics.FromImage(red)) g.Clear(Color.Red);
+                using (Graphics g = Graphics.FromImage(blue)) g.Clear(Color.Blue);
+                button.Image = red;
+                button.Alpha = 0.2f;
+                Raise(button, "OnMouseLeave", EventArgs.Empty);
+                Assert.Equal(Color.FromArgb(51, Color.Red), ((Bitmap)button.BackgroundImage).GetPixel(0, 0));
+                button.Image = blue;
+                Raise(button, "OnMouseLeave", EventArgs.Empty);
+                Assert.Equal(Color.FromArgb(51, Color.Blue), ((Bitmap)button.BackgroundImage).GetPixel(0, 0));
+            }
+        }
+
+        [Fact]
         public void LocalList_SelectsOneTile_AndRemoveAndClearKeepTheScreenInStep()
         {
             RunSta(() =>

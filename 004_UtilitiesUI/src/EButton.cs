@@ -55,10 +55,9 @@ namespace Utilities.UI
             set
             {
                 _image = value;
-                // The value must be a Bitmap or the cast throws. A faded copy is built only while
-                // AlphaImage is still null, so setting Image again later keeps the earlier faded
-                // copy.
-                if (_alphaImage == null) _alphaImage = AlphaBitmap.SetA((Bitmap)_image, _currentAlpha);
+                // The value must be a Bitmap or the cast throws. Each image gets its own faded
+                // copy, at the chosen Alpha.
+                _alphaImage = AlphaBitmap.SetA((Bitmap)_image, _alpha);
             }
         }
         private float _alpha=0.5f;
@@ -69,7 +68,7 @@ namespace Utilities.UI
             set
             {
                 _alpha = value;
-                if (_alphaImage==null) _alphaImage = AlphaBitmap.SetA((Bitmap)_image, _currentAlpha);
+                _alphaImage = AlphaBitmap.SetA((Bitmap)_image, _alpha);
             }
         }
         public EButton()

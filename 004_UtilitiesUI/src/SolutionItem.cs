@@ -31,13 +31,11 @@ namespace Utilities.UI
         {
             InitializeComponent();
             _code = code;
-            // In the label style the text is built here from the designer default Strings {" ", "
-            // ", " "} and a null _dupType, giving "时长:" followed by four spaces. Assigning Strings
-            // afterwards does not refresh it.
-            ItemStyle = style;
             Image = image;
             Title = title;
             ePicture.Strings = strings;
+            // Set after Strings: in the label style the text is built from them.
+            ItemStyle = style;
             // Value 0 also hides the cancel button through the ProgressBarValue setter.
             this.ProgressBarValue = 0;
         }
@@ -136,6 +134,7 @@ namespace Utilities.UI
                     this.eButton.Name = "eButton";
                     this.eButton.Size = new System.Drawing.Size(20, 21);
                     this.eButton.TabIndex = 1;
+                    this.eButton.Click -= new System.EventHandler(this.eButton_Click);
                     this.eButton.Click += new System.EventHandler(this.eButton_Click);
                     // 
                     // eProgressBar
@@ -153,11 +152,14 @@ namespace Utilities.UI
                     this.eProgressBar.Text = "下载";
                     this.eProgressBar.Value = 0;
                     this.eProgressBar.ValueColor = System.Drawing.Color.OrangeRed;
+                    this.eProgressBar.ValueChanged -= new System.EventHandler<EventArgs>(this.eProgressBar_ValueChanged);
                     this.eProgressBar.ValueChanged += new System.EventHandler<EventArgs>(this.eProgressBar_ValueChanged);
+                    this.eProgressBar.Click -= new System.EventHandler(this.eProgressBar_Click);
                     this.eProgressBar.Click += new System.EventHandler(this.eProgressBar_Click);
                     // 
                     // tableLayoutPanel
                     // 
+                    this.tableLayoutPanel.Controls.Remove(this.labMessage);
                     this.tableLayoutPanel.Controls.Add(this.eProgressBar, 1, 1);
                     this.tableLayoutPanel.Controls.Add(this.eButton, 2, 1);
                     this.tableLayoutPanel.ResumeLayout(false);
@@ -185,6 +187,8 @@ namespace Utilities.UI
                     // 
                     // tableLayoutPanel
                     // 
+                    this.tableLayoutPanel.Controls.Remove(this.eProgressBar);
+                    this.tableLayoutPanel.Controls.Remove(this.eButton);
                     this.tableLayoutPanel.Controls.Add(this.labMessage, 0, 1);
                     // Spans all three columns so the label fills the whole bottom row.
                     this.tableLayoutPanel.SetColumnSpan(this.labMessage, 3);
