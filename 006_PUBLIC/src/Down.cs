@@ -21,6 +21,7 @@ namespace PUBLIC
         {
             lock (this)//添加作业锁
             {
+                WebResponse response = null;
                 try
                 {
                     string filename = "";
@@ -38,7 +39,7 @@ namespace PUBLIC
 
                     long allFileLen = 0;
                     WebRequest request = HttpWebRequest.Create(new Uri(url));
-                    WebResponse response = request.GetResponse();
+                    response = request.GetResponse();
                     allFileLen = response.ContentLength;
                     Stream responseStream = response.GetResponseStream();
                     StreamReader sr = new StreamReader(responseStream);
@@ -56,15 +57,17 @@ namespace PUBLIC
 
                     response.Close();
                     request.Abort();
-                    FileStream fs = new FileStream(down_file, FileMode.Create, FileAccess.Write);
-                    fs.Write(file, 0, file.Length);
+                    using (FileStream fs = new FileStream(down_file, FileMode.Create, FileAccess.Write))
+                        fs.Write(file, 0, file.Length);
 
                     //关闭所有的资源
                     responseStream.Close();
                     sr.Close();
-                    fs.Close();
                 }
-                catch { }
+                catch
+                {
+                    if (response != null) response.Close();
+                }
             }
         }
 
@@ -85,13 +88,16 @@ namespace PUBLIC
                     for (int i = 0; i < dsSol.Tables[0].Rows.Count; i++)
                     {
                         long allFileLen = 0;
+                        // each row starts without a picture: a row with no bytes keeps none
+                        msPicture = null;
+                        WebResponse response = null;
                         try
                         {
                             if (StaticImpot.IsConnected())
                             {
                                 string url = dsSol.Tables[0].Rows[i]["ImageUrl"].ToString();
                                 WebRequest request = HttpWebRequest.Create(url);
-                                WebResponse response = request.GetResponse();
+                                response = request.GetResponse();
                                 allFileLen = response.ContentLength;
                                 Stream responseStream = response.GetResponseStream();
                                 StreamReader sr = new StreamReader(responseStream);
@@ -117,7 +123,10 @@ namespace PUBLIC
                             }
 
                         }
-                        catch { }
+                        catch
+                        {
+                            if (response != null) response.Close();
+                        }
                     }
                 
             }

@@ -23,10 +23,11 @@ namespace PUBLIC
 				Stream s = wr.GetResponse().GetResponseStream();
 				StreamReader sr = new StreamReader(s, Encoding.Default);
 				string all = sr.ReadToEnd(); //读取网站的数据
+				sr.Close();
 
 				//分割掉前面的字符得到要得到的值
 				int i = all.IndexOf("[") + 1;
-				string tempip = all.Substring(i, 15);
+				string tempip = all.Substring(i, all.IndexOf("]", i) - i);
 
 				//分割掉后面的字符得到要得到的值
 				string ip = tempip.Replace("]", "").Replace(" ", "");

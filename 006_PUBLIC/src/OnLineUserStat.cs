@@ -13,10 +13,12 @@ namespace PUBLIC
         {
             try
             {
-                RegistryKey hklmKey = Registry.LocalMachine.CreateSubKey("SOFTWARE\\GalnoFen");
-                int reg = (int)hklmKey.GetValue("IsNewUser");
-                hklmKey.Close();
-                return (reg == 1 ? true : false);
+                using (RegistryKey hklmKey = Registry.LocalMachine.CreateSubKey("SOFTWARE\\GalnoFen"))
+                {
+                    int reg = (int)hklmKey.GetValue("IsNewUser");
+                    hklmKey.Close();
+                    return (reg == 1 ? true : false);
+                }
             }
             catch
             {
@@ -28,13 +30,15 @@ namespace PUBLIC
         {
             try
             {
-                RegistryKey hklmKey = Registry.LocalMachine.CreateSubKey("SOFTWARE\\GalnoFen");
-                int reg = (int)hklmKey.GetValue("IsNewUser");
-                if (1 == reg)
+                using (RegistryKey hklmKey = Registry.LocalMachine.CreateSubKey("SOFTWARE\\GalnoFen"))
                 {
-                    hklmKey.SetValue("IsNewUser", 0);
+                    int reg = (int)hklmKey.GetValue("IsNewUser");
+                    if (1 == reg)
+                    {
+                        hklmKey.SetValue("IsNewUser", 0);
+                    }
+                    hklmKey.Close();
                 }
-                hklmKey.Close();
             }
             catch
             {
