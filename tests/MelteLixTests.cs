@@ -91,6 +91,19 @@ namespace Tests
                 Assert.Equal("pw-one", StaticImpot.PU_PWD);
                 Assert.Equal("pw-one", Stored("PWD"));
                 Assert.Equal("owner@mail.example", Stored("Email"));
+
+                // Enter with the hint still in the mail box saves the password, but no address
+                var enter = new SetPWD();
+                WhenShown(enter, () =>
+                {
+                    Type(enter, "textBox1", "pw-two");
+                    Type(enter, "textBox2", "pw-two");
+                    typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(Find(enter, "textBox2"), new object[] { new KeyPressEventArgs('\r') });
+                });
+                Assert.Equal(1, enter.showDlg());
+                Assert.Equal("pw-two", Stored("PWD"));
+                Assert.Equal("", Stored("Email"));
             }));
         }
 

@@ -287,6 +287,11 @@ namespace MelteLix
                 {
                     pU_Label6.Text = "";
                 }
+                else
+                {
+                    // as the 确定 button: a text that is no address is not kept as the mail address
+                    textBox3.Text = "";
+                }
                 if (textBox1.Text == textBox2.Text)
                 {
                     pU_Label4.Enabled = false;
