@@ -144,6 +144,7 @@ namespace SuperUpdater
             {
                 while (check)
                 {
+                    WebResponse response = null;
                     try
                     {
                         updateReady = false;
@@ -156,7 +157,7 @@ namespace SuperUpdater
                         //连接到服务器,读取下载文件数据
                         long fileLen = 0;
                         WebRequest request = System.Net.WebRequest.Create(new System.Uri(fileUrl));
-                        WebResponse response = request.GetResponse();
+                        response = request.GetResponse();
                         fileLen = response.ContentLength;
                         Stream st = response.GetResponseStream();
                         StreamReader sr = new StreamReader(st);
@@ -184,11 +185,10 @@ namespace SuperUpdater
                         request.Abort();
 
                         //数据流读取完成,写入到临时文件
-                        FileStream fs = new FileStream(filePath, FileMode.Create, FileAccess.Write);
-                        fs.Write(bufferBytes, 0, bufferBytes.Length);
+                        using (FileStream fs = new FileStream(filePath, FileMode.Create, FileAccess.Write))
+                            fs.Write(bufferBytes, 0, bufferBytes.Length);
                         st.Close();
                         sr.Close();
-                        fs.Close();
 
                         //解压文件数据包到临时目录
                         string[] files = new string[2];
@@ -204,6 +204,7 @@ namespace SuperUpdater
                     }
                     catch (Exception ex)
                     {
+                        if (response != null) response.Close();
                         updateReady = false;
                         if (check)
                         {
