@@ -447,6 +447,13 @@ class D { [STAThread] static void Main(string[] a) {
             // 查看日志 shows the log
             Click("pU_ViewRecordLab");
             Assert.Contains("登录家长控制成功", Text(Dialog<MelteLix.ViewRecord>()));
+            // 故意忘记管理密码, once confirmed, puts a random password in place of the parent's
+            Later(() => Click("pU_LetForgetBox"));
+            yield return () => Dialog<MelteLix.PICMES>() != null;
+            Click(Find(Dialog<MelteLix.PICMES>(), "pU_Label4"));
+            yield return () => Saved().ForgetPWD && StaticImpot.PU_PWD != "abc123";
+            Assert.Matches("^[a-z2-9]{8}$", StaticImpot.PU_PWD);
+            Assert.Equal(StaticImpot.PU_PWD, PU_XML.ReadChild(Paths.PwdPath, "//DataSet", "PWD", ""));
         }
 
         [Fact]

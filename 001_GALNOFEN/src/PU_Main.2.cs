@@ -70,10 +70,12 @@ namespace GALNOFEN
 
             if (File.Exists(Paths.ControlPath))
             {
-                FileStream streamReader = new FileStream(Paths.ControlPath, FileMode.Open);
-                BinaryFormatter formatter = new BinaryFormatter();
-                controlCC = formatter.Deserialize(streamReader) as PU_Control;
-                streamReader.Close();
+                using (FileStream streamReader = new FileStream(Paths.ControlPath, FileMode.Open))
+                {
+                    BinaryFormatter formatter = new BinaryFormatter();
+                    controlCC = formatter.Deserialize(streamReader) as PU_Control;
+                    streamReader.Close();
+                }
             }
             else
             {
@@ -315,6 +317,7 @@ namespace GALNOFEN
                 {
                     downloader.AddDownloadTask(DTD);
                     downloader.TaskMag.SaveTaskList(Application.StartupPath + "\\dlist.config");
+                    downloader.Completed -= new EventHandler<DownloadMag.DTaskEventArgs>(aLLTasks_Completed);
                     downloader.Completed += new EventHandler<DownloadMag.DTaskEventArgs>(aLLTasks_Completed);
                     downloader.Start();
                     if (!dowloadRefreshTimer.Enabled)
@@ -333,7 +336,7 @@ namespace GALNOFEN
             {
                 if (downloader.TaskMag.TaskList.Count > 0)
                 {
-                    foreach (DownloadMag.DTask item in downloader.TaskMag.TaskList)
+                    foreach (DownloadMag.DTask item in downloader.TaskMag.TaskList.ToArray())
                     {
                         solutionItemList2.SetDownloadValue(item.Name, item.ProgressValue > 0.01f ? (int)(item.ProgressValue * 100) : 1);
                         if (item.IsCompleted)

@@ -501,19 +501,23 @@ namespace GALNOFEN
    }
    if (oldcontrolCC.ForgetPWD != controlCC.ForgetPWD)
    {
-    string[] pwdstring = new string[] { "123456", "232142", "231232", "dsagrd", "fgfdhf" };
+    string pwdchars = "abcdefghijkmnpqrstuvwxyz23456789";
     if (controlCC.ForgetPWD)
     {
-     byte[] rnd = new byte[4];
+     byte[] rnd = new byte[8];
      using (RNGCryptoServiceProvider rng = new RNGCryptoServiceProvider())
      {
       rng.GetBytes(rnd);
      }
-     // Four random bytes taken modulo 5 pick an index from 0 to 4. The chosen entry becomes the
-     // stored password without being shown.
-     int t = (int)(BitConverter.ToUInt32(rnd, 0) % (uint)pwdstring.Length);
-     PU_XML.Update(Paths.PwdPath, "//PWD", "", pwdstring[t]);
-     StaticImpot.PU_PWD = pwdstring[t];
+     // Each of eight random bytes picks one of 32 characters. The password is stored without
+     // being shown; 找回密码 mails it.
+     char[] pwdstring = new char[rnd.Length];
+     for (int t = 0; t < rnd.Length; t++)
+     {
+      pwdstring[t] = pwdchars[rnd[t] % pwdchars.Length];
+     }
+     PU_XML.Update(Paths.PwdPath, "//PWD", "", new string(pwdstring));
+     StaticImpot.PU_PWD = new string(pwdstring);
     }
 
    }

@@ -992,14 +992,14 @@ namespace GALNOFEN
 
 				// Logout runs once at 23:30 and Logon once at 00:30. Each resets the other's
 				// guard, so each runs once per day however often the timer ticks within that
-				// minute.
-				if (time == "23:30" && !disableLogout)
+				// minute. Both times are read as ToShortTimeString writes them ("0:30" in zh-CN,
+				// "12:30 AM" in en-US), as time is.
+				if (time == DateTime.Parse("23:30").ToShortTimeString() && !disableLogout)
 				{
 					disableLogout = true;
 					Logout();
 					disableLogon = false;
 				}
-				// "00:30" as ToShortTimeString writes it ("0:30" in zh-CN), as time is
 				else if (time == DateTime.Parse("00:30").ToShortTimeString() && !disableLogon)
 				{
 					disableLogon = true;

@@ -17,9 +17,10 @@ namespace GALNOFEN
             {
                 return false;
             }
+            RegistryKey key = null;
             try
             {
-                RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\GalnoFen");
+                key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\GalnoFen");
                 int IsUpdate = 0;
                 try
                 {
@@ -55,6 +56,7 @@ namespace GALNOFEN
             }
             catch (Exception)
             {
+                if (key != null) key.Close();
                 return false;
             }
         }
