@@ -74,7 +74,6 @@ namespace GALNOFEN
                 {
                     BinaryFormatter formatter = new BinaryFormatter();
                     controlCC = formatter.Deserialize(streamReader) as PU_Control;
-                    streamReader.Close();
                 }
             }
             else

@@ -516,8 +516,9 @@ namespace GALNOFEN
      {
       pwdstring[t] = pwdchars[rnd[t] % pwdchars.Length];
      }
-     PU_XML.Update(Paths.PwdPath, "//PWD", "", new string(pwdstring));
-     StaticImpot.PU_PWD = new string(pwdstring);
+     string pwd = new string(pwdstring);
+     PU_XML.Update(Paths.PwdPath, "//PWD", "", pwd);
+     StaticImpot.PU_PWD = pwd;
     }
 
    }

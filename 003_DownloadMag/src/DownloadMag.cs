@@ -248,7 +248,6 @@ namespace DownloadMag
                 // Loading replaces the data list and the task list, then Add rebuilds a DTask for
                 // each entry.
                 m_TaskDataList = (DTaskDataList)xs.Deserialize(fstream);
-                fstream.Close();
             }
             m_TaskList.Clear();
             foreach (DTaskData td in m_TaskDataList.TaskDataList)
@@ -285,7 +284,6 @@ namespace DownloadMag
                 // The returned task is not added to TaskList and has no handlers attached until it
                 // is passed through the manager.
                 task = new DTask(this, (DTaskData)xs.Deserialize(fstream));
-                fstream.Close();
             }
 
             return task;

@@ -61,7 +61,6 @@ namespace Utilities.UI
             }
         }
         private float _alpha=0.5f;
-        private float _currentAlpha = 0.5f;
         public float Alpha
         {
             get { return _alpha; }
@@ -78,7 +77,6 @@ namespace Utilities.UI
 
         private void EButton_MouseEnter(object sender, EventArgs e)
         {
-            _currentAlpha = 1.0f;
             // With no Image set, the background keeps whatever picture it showed before.
             if (_image != null) this.BackgroundImage = _image;
             this.Cursor = Cursors.Hand;
@@ -86,7 +84,6 @@ namespace Utilities.UI
 
         private void EButton_MouseLeave(object sender, EventArgs e)
         {
-            _currentAlpha = _alpha;
              if (_alphaImage!=null) this.BackgroundImage = _alphaImage;
              this.Cursor = Cursors.Default;
         }

@@ -16,7 +16,6 @@ namespace PUBLIC
                 using (RegistryKey hklmKey = Registry.LocalMachine.CreateSubKey("SOFTWARE\\GalnoFen"))
                 {
                     int reg = (int)hklmKey.GetValue("IsNewUser");
-                    hklmKey.Close();
                     return (reg == 1 ? true : false);
                 }
             }
@@ -37,7 +36,6 @@ namespace PUBLIC
                     {
                         hklmKey.SetValue("IsNewUser", 0);
                     }
-                    hklmKey.Close();
                 }
             }
             catch
