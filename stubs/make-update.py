@@ -1,6 +1,6 @@
 # Stand-in data builder: packs the files under stubs/update/ into the updater's package
 # stubs/www/update/PXUpdate.zip (served by the web stand-in), which holds PXUpdate.udf.
-# .udf layout (read by 007_SuperUpdater Compress.GZip.Decompress): one gzip stream of records, each
+# .udf layout (read by SuperUpdater Compress.GZip.Decompress): one gzip stream of records, each
 # Int32 path byte count, the relative path (UTF-8, '/' separated), Int64 file length, the file's bytes
 # (numbers little-endian). Files under pxupdate/ are taken over by the main program at its next start.
 # The package also carries the main program built as the seeded newest version (1.0.0.1), under pxupdate/:
