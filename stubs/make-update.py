@@ -21,7 +21,7 @@ out = os.path.join(here, "www", "update", "PXUpdate.zip")
 
 main = "\u76ae\u4f11\u5065\u5eb7\u52a9\u7406.exe"
 build = tempfile.mkdtemp()
-subprocess.run(["dotnet", "build", os.path.join(here, "..", "001_GALNOFEN", "GALNOFEN.csproj"), "-nologo", "-v", "q",
+subprocess.run(["dotnet", "build", os.path.join(here, "..", "GALNOFEN", "GALNOFEN.csproj"), "-nologo", "-v", "q",
                 "-p:Version=1.0.0.1", "-p:FileVersion=1.0.0.1", "-p:OutDir=" + build + "/"],
                check=True, stdout=subprocess.DEVNULL)
 files = [(os.path.join(root, name), os.path.relpath(os.path.join(root, name), src))

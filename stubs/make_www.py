@@ -1,4 +1,4 @@
-# Generator of the web stand-in's files (stubs/www) and of the main program's built-in routines (001_GALNOFEN/Sport).
+# Generator of the web stand-in's files (stubs/www) and of the main program's built-in routines (GALNOFEN/Sport).
 """Usage: python3 stubs/make_www.py   (from anywhere; rewrites the files, the same bytes each run;
 stubs/run.sh runs it as the stand-ins start)
 
@@ -14,7 +14,7 @@ import zlib
 
 HERE = os.path.dirname(os.path.abspath(__file__))
 WWW = os.path.join(HERE, "www")
-SPORT_BUILTIN = os.path.join(HERE, "..", "001_GALNOFEN", "Sport")
+SPORT_BUILTIN = os.path.join(HERE, "..", "GALNOFEN", "Sport")
 
 # code, title, duration, people, dubbing type (online routines AD002/3/5 match seed.sql)
 ROUTINES = [

@@ -65,7 +65,7 @@ grep -q '^[^#]*[[:space:]]dbserver\.example\([[:space:]]\|$\)' /etc/hosts || ech
 if command -v dotnet >/dev/null 2>&1; then
   for d in "$(dirname "$(readlink -f "$(command -v dotnet)")")"/sdk/*/TestHostNetFramework; do
     [ -d "$d" ] || continue
-    cmp -s "$STUBS_DIR/../001_GALNOFEN/sct.dbs" "$d/sct.dbs" || cp "$STUBS_DIR/../001_GALNOFEN/sct.dbs" "$d/sct.dbs"
+    cmp -s "$STUBS_DIR/../GALNOFEN/sct.dbs" "$d/sct.dbs" || cp "$STUBS_DIR/../GALNOFEN/sct.dbs" "$d/sct.dbs"
   done
 fi
 
