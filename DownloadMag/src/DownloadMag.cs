@@ -514,11 +514,11 @@ namespace DownloadMag
         }
         private void onTaskAborted(object sender, DTaskEventArgs e)
         {
-            DTask tastk = (DTask)sender;
+            DTask task = (DTask)sender;
             // An aborted task is dropped from both the runtime list and the persisted data list,
             // so the next save no longer writes it.
-            m_TaskList.Remove(tastk);
-            m_TaskDataList.TaskDataList.Remove(tastk.TaskData);
+            m_TaskList.Remove(task);
+            m_TaskDataList.TaskDataList.Remove(task.TaskData);
             if (e_TaskAborted != null && !e.Cancel)
                 e_TaskAborted(sender, e);
         }
