@@ -234,8 +234,7 @@ namespace DownloadMag
             lock (m_taskListFileLock)
             {
                 FileStream fstream = new FileStream(fileName, FileMode.Create);
-                DTaskDataList tdl = m_TaskDataList;
-                xs.Serialize(fstream, tdl);
+                xs.Serialize(fstream, m_TaskDataList);
                 fstream.Close();
             }
         }
