@@ -64,7 +64,7 @@ namespace DownloadMag
         }
         private bool m_holding;
         private Int64 m_MemoryCount;
-        private Int64 m_TotleCount;
+        private Int64 m_TotalCount;
         private Int64 m_CurCount;
         private readonly object m_taskListFileLock = new object() ;
         private readonly object m_taskFileLock = new object() ;
@@ -118,11 +118,11 @@ namespace DownloadMag
         /// <summary>
         /// 下载时的总字节数
         /// </summary>
-        public Int64 TotleCount
+        public Int64 TotalCount
         {
             get
             {
-                return m_TotleCount;
+                return m_TotalCount;
             }
         }
         /// <summary>
@@ -467,13 +467,13 @@ namespace DownloadMag
         private void onTaskWriteToMemoryStream(object sender, WriteToStreamEventArgs e)
         {
             
-            // Buffered bytes raise three counters at once: CurCount and TotleCount only grow here,
+            // Buffered bytes raise three counters at once: CurCount and TotalCount only grow here,
             // while MemoryCount is later reduced by onTaskWriteToFileStream. Example: buffering
-            // 4096 bytes then flushing them leaves MemoryCount unchanged overall but TotleCount
+            // 4096 bytes then flushing them leaves MemoryCount unchanged overall but TotalCount
             // 4096 higher.
             m_CurCount += e.Length;
             m_MemoryCount += e.Length;
-            m_TotleCount += e.Length;
+            m_TotalCount += e.Length;
             if (e_TaskProgressValueChanged != null)
                 e_TaskProgressValueChanged(sender, null);
         }
