@@ -28,7 +28,7 @@ namespace DownloadMag
         {
             if (action != null)
             {
-                m_TaskMag.EventProxy.AddEvent(() => action());
+                m_TaskMag.EventProxy.AddEvent(action);
             }
         }
         #endregion
