@@ -748,8 +748,8 @@ namespace DownloadMag
                 // Caps the thread count so that each block is about MinSize. decimal.Round rounds
                 // a midpoint to even. Example: 10 MB with MinSize 4 MB gives 2.5, which rounds to
                 // 2, so a Num of 5 becomes 2.
-                int temp = (int)decimal.Round((decimal)m_TaskData.FileSize / (decimal)DTaskMag.MinSize, 0);
-                m_TaskData.Num = m_TaskData.Num > temp ? temp : m_TaskData.Num;
+                int maxNum = (int)decimal.Round((decimal)m_TaskData.FileSize / (decimal)DTaskMag.MinSize, 0);
+                m_TaskData.Num = m_TaskData.Num > maxNum ? maxNum : m_TaskData.Num;
                 //分块
                 long blockSize = m_TaskData.FileSize / m_TaskData.Num;
                 // Num can fall to 1 after the cap, for example when FileSize is only 1.2 times
