@@ -748,7 +748,7 @@ namespace DownloadMag
                 // Caps the thread count so that each block is about MinSize. decimal.Round rounds
                 // a midpoint to even. Example: 10 MB with MinSize 4 MB gives 2.5, which rounds to
                 // 2, so a Num of 5 becomes 2.
-                int maxNum = (int)decimal.Round((decimal)m_TaskData.FileSize / (decimal)DTaskMag.MinSize, 0);
+                int maxNum = (int)decimal.Round((decimal)m_TaskData.FileSize / DTaskMag.MinSize, 0);
                 m_TaskData.Num = m_TaskData.Num > maxNum ? maxNum : m_TaskData.Num;
                 //分块
                 long blockSize = m_TaskData.FileSize / m_TaskData.Num;
