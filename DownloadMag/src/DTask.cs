@@ -737,7 +737,7 @@ namespace DownloadMag
                 {
                     // If the file cannot be created, the task fails and this worker stops; no
                     // ranges are assigned.
-                    MessageBox.Show(string.Format("{0}", writeException.Message), "错误");
+                    MessageBox.Show(writeException.Message, "错误");
                     State = DTaskState.Failed;
                     dtc.Stop();
                     return;
