@@ -869,9 +869,9 @@ namespace DownloadMag
             if (dtc.ErrorCount >= DTaskMag.MaxErrorCount)
             {
                 bool notAlive = true;
-                foreach (DTaskConfig sTdc in m_TaskConfigs)//是否还有其他线程在运行
+                foreach (DTaskConfig other in m_TaskConfigs)//是否还有其他线程在运行
                 {
-                    if ((!dtc.Equals(sTdc)) && sTdc.IsThreadAlive)
+                    if ((!dtc.Equals(other)) && other.IsThreadAlive)
                     {
                         notAlive = false;
                         break;
