@@ -307,8 +307,7 @@ namespace DownloadMag
         }
         public void Add(DTaskData taskData)
         {
-            DTask task;
-            task = new DTask(this, taskData);
+            DTask task = new DTask(this, taskData);
             TaskInit(task) ;
             // The data entry is added only once, because doLoadTaskList feeds back entries that
             // are already in m_TaskDataList.
