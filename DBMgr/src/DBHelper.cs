@@ -22,19 +22,19 @@ namespace DBMgr
              get {
                  //---构造连接字符串---begin
                  string filePath = System.IO.Path.Combine(Application.StartupPath, "sct.dbs");
-                 string encdributx = (string)Serializer.Deserialize(filePath);
-                 string userpwd = AES.Decrypt(encdributx,key);
+                 string encrypted = (string)Serializer.Deserialize(filePath);
+                 string connectionString = AES.Decrypt(encrypted,key);
                  string ip="";
                  ip = Dns.GetHostAddresses("dbserver.example")[0].ToString();
 
-                 userpwd = "server=" + ip + userpwd;
+                 connectionString = "server=" + ip + connectionString;
                  //---构造连接字符串---end
 
                  //连接数据库
                  if (connection == null)
                  {
                      //第一次时，连接不存在，则先实例化，然后打开.
-                     connection = new SqlConnection(userpwd);
+                     connection = new SqlConnection(connectionString);
                      connection.Open();
                  }
                  else
