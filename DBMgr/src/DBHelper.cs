@@ -71,8 +71,7 @@ namespace DBMgr
                 {
                     command.Parameters.AddRange(values);
                 }
-                int count = Convert.ToInt32(command.ExecuteNonQuery());
-                return count;
+                return command.ExecuteNonQuery();
             }
             catch (Exception)
             {
@@ -96,8 +95,7 @@ namespace DBMgr
                 {
                     command.Parameters.AddRange(values);
                 }
-                int count = Convert.ToInt32(command.ExecuteScalar());
-                return count;
+                return Convert.ToInt32(command.ExecuteScalar());
             }
             catch (Exception)
             {
@@ -122,8 +120,7 @@ namespace DBMgr
                 {
                     command.Parameters.AddRange(values);
                 }
-                SqlDataReader result = command.ExecuteReader();
-                return result;
+                return command.ExecuteReader();
             }
             catch (Exception)
             {
