@@ -18,7 +18,7 @@ namespace DBMgr
             FileUrl = url;
             if (currVersion != null && newVersion != null && url != null)
             {
-                if (ComPareVersion(currVersion, newVersion) >= 0)
+                if (CompareVersion(currVersion, newVersion) >= 0)
                 {
                     //没有新版本
                     Result = 0;
@@ -38,7 +38,7 @@ namespace DBMgr
         /// <summary>
         ///比较版本号的大小 v1>v2时 返回1，v1=v2时返回0，v1<v2时返回-1
         /// </summary>
-        private static int ComPareVersion(String v1, String v2)
+        private static int CompareVersion(String v1, String v2)
         {
             string[] version1 = v1.Split(new char[] { '.' }, 4);
             string[] version2 = v2.Split(new char[] { '.' }, 4);
