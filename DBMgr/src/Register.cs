@@ -101,7 +101,7 @@ namespace DBMgr
             if (registryKey == null)
                 registryKey = rootRegistry.CreateSubKey(softwareKey);
 
-            registryKey.SetValue(key, (object)value);
+            registryKey.SetValue(key, value);
             registryKey.Close();
 
             return true;
