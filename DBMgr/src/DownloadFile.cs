@@ -12,16 +12,16 @@ namespace DBMgr
         /// <summary>
         /// 下载文件到指定的目的文件夹
         /// </summary>
-        /// <param name="scrFile">源文件地址，文件地址</param>
+        /// <param name="srcFile">源文件地址，文件地址</param>
         /// <param name="destFile">目的文件地址</param>
         /// <returns>true:成功 false:失败</returns>
-        public static bool DownLoad(string scrFile, string destFile)
+        public static bool DownLoad(string srcFile, string destFile)
         {
             WebResponse response = null;
             try
             {
 
-                string FileNameUrl = scrFile;//下载文件的Url
+                string FileNameUrl = srcFile;//下载文件的Url
                 long FileSize = 0;//将要下载文件的大小
 
                 //连接远程服务器
