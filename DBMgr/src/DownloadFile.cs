@@ -21,11 +21,10 @@ namespace DBMgr
             try
             {
 
-                string FileNameUrl = srcFile;//下载文件的Url
                 long FileSize = 0;//将要下载文件的大小
 
                 //连接远程服务器
-                WebRequest req = WebRequest.Create(new Uri(FileNameUrl));
+                WebRequest req = WebRequest.Create(new Uri(srcFile));
                 response = req.GetResponse();
 
                 //获取服务器上文件的大小
