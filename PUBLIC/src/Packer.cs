@@ -63,18 +63,14 @@ namespace PUBLIC
                     {
                         picBytes = new byte[header.Length];
                         fs.Read(picBytes, 0, picBytes.Length);
-                        byte[] picBytes1 = new byte[header.Length];
-                        picBytes1 = picBytes;
                         ms = new MemoryStream();
-                        ms.Write(picBytes1, 0, picBytes1.Length);
+                        ms.Write(picBytes, 0, picBytes.Length);
                     }
                     else if (string.Compare(aviname.Substring(aviname.LastIndexOf('.') + 1), "txt", true) == 0)
                     {
                         picBytes = new byte[header.Length];
                         fs.Read(picBytes, 0, picBytes.Length);
-                        byte[] picBytes1 = new byte[header.Length];
-                        picBytes1 = picBytes;
-                        str = System.Text.Encoding.Default.GetString(picBytes1);
+                        str = System.Text.Encoding.Default.GetString(picBytes);
                     }
                     else if (boolr)
                     {
