@@ -37,7 +37,7 @@ namespace PUBLIC
         }
 
         // 解包
-        public static string[] Unpack(string filename, bool boolr)
+        public static string[] Unpack(string filename, bool extract)
         {
             List<string> names = new List<string>();
             using (FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read))
@@ -72,7 +72,7 @@ namespace PUBLIC
                         fs.Read(picBytes, 0, picBytes.Length);
                         str = System.Text.Encoding.Default.GetString(picBytes);
                     }
-                    else if (boolr)
+                    else if (extract)
                     {
                         picBytes = new byte[header.Length];
                         fs.Read(picBytes, 0, picBytes.Length);
@@ -82,7 +82,7 @@ namespace PUBLIC
                         picBytes = new byte[8];
                         fs.Position += header.Length;
                     }
-                    if (boolr)
+                    if (extract)
                     {
                         try
                         {

@@ -58,12 +58,12 @@ namespace PUBLIC
         }
 
         /// <summary>
-        /// 读取.kavi：缩略图缩放为width×height，txt按行拆为PU_InfoBuf。flag为真时同时解包到PU_PlayFile
+        /// 读取.kavi：缩略图缩放为width×height，txt按行拆为PU_InfoBuf。extract为真时同时解包到PU_PlayFile
         /// </summary>
-        public static PU_InfoStruct PU_DrawImage(int width, int height, string path, bool flag)
+        public static PU_InfoStruct PU_DrawImage(int width, int height, string path, bool extract)
         {
             PU_InfoStruct info = new PU_InfoStruct();
-            Packer.Unpack(path, flag);
+            Packer.Unpack(path, extract);
             using (Image image = Image.FromStream(Packer.ms))
             {
                 info.imaged = new Bitmap(image, width, height);
