@@ -12,9 +12,9 @@ namespace PUBLIC
 
     public class Packer
     {
-        public static MemoryStream ms;
+        public static MemoryStream picture;
         public static MemoryStream mavi;
-        public static String str;
+        public static String text;
         // 打包
         public static void Pack(String resultFilename, params string[] filenames)
         {
@@ -63,14 +63,14 @@ namespace PUBLIC
                     {
                         picBytes = new byte[header.Length];
                         fs.Read(picBytes, 0, picBytes.Length);
-                        ms = new MemoryStream();
-                        ms.Write(picBytes, 0, picBytes.Length);
+                        picture = new MemoryStream();
+                        picture.Write(picBytes, 0, picBytes.Length);
                     }
                     else if (string.Compare(aviname.Substring(aviname.LastIndexOf('.') + 1), "txt", true) == 0)
                     {
                         picBytes = new byte[header.Length];
                         fs.Read(picBytes, 0, picBytes.Length);
-                        str = System.Text.Encoding.Default.GetString(picBytes);
+                        text = System.Text.Encoding.Default.GetString(picBytes);
                     }
                     else if (extract)
                     {

@@ -64,11 +64,11 @@ namespace PUBLIC
         {
             PU_InfoStruct info = new PU_InfoStruct();
             Packer.Unpack(path, extract);
-            using (Image image = Image.FromStream(Packer.ms))
+            using (Image image = Image.FromStream(Packer.picture))
             {
                 info.imaged = new Bitmap(image, width, height);
             }
-            string[] lines = Packer.str.Replace("\r", "").Split('\n');
+            string[] lines = Packer.text.Replace("\r", "").Split('\n');
             for (int i = 0; i < lines.Length && i < info.PU_InfoBuf.Length; i++)
             {
                 info.PU_InfoBuf[i] = lines[i].Trim();
