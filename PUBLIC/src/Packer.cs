@@ -46,27 +46,27 @@ namespace PUBLIC
                 while (header.ReadFrom(fs))
                 {
                     byte[] picBytes;
-                    string aviname = header.filename;
-                    string s1 = "";
+                    string storedName = header.filename;
+                    string listedName = "";
                     if (header.filename.Contains("mp4"))
                     {
                         string[] s = header.filename.Split('.');
                         s[0] = s[0] + ".avi";
-                        s1 = s[0];
+                        listedName = s[0];
                     }
                     else
                     {
-                        s1 = header.filename;
+                        listedName = header.filename;
                     }
-                    names.Add(s1);
-                    if (string.Compare(aviname.Substring(aviname.LastIndexOf('.') + 1), "png", true) == 0 || string.Compare(aviname.Substring(aviname.LastIndexOf('.') + 1), "jpg", true) == 0)
+                    names.Add(listedName);
+                    if (string.Compare(storedName.Substring(storedName.LastIndexOf('.') + 1), "png", true) == 0 || string.Compare(storedName.Substring(storedName.LastIndexOf('.') + 1), "jpg", true) == 0)
                     {
                         picBytes = new byte[header.Length];
                         fs.Read(picBytes, 0, picBytes.Length);
                         picture = new MemoryStream();
                         picture.Write(picBytes, 0, picBytes.Length);
                     }
-                    else if (string.Compare(aviname.Substring(aviname.LastIndexOf('.') + 1), "txt", true) == 0)
+                    else if (string.Compare(storedName.Substring(storedName.LastIndexOf('.') + 1), "txt", true) == 0)
                     {
                         picBytes = new byte[header.Length];
                         fs.Read(picBytes, 0, picBytes.Length);
@@ -131,21 +131,21 @@ namespace PUBLIC
                 int count = 0;
                 while (header.ReadFrom(fs))
                 {
-                    string aviname = header.filename;
+                    string storedName = header.filename;
                     names.Add(header.filename);
-                    if (string.Compare(aviname.Substring(aviname.LastIndexOf('.') + 1), "png", true) == 0 || string.Compare(aviname.Substring(aviname.LastIndexOf('.') + 1), "jpg", true) == 0)
+                    if (string.Compare(storedName.Substring(storedName.LastIndexOf('.') + 1), "png", true) == 0 || string.Compare(storedName.Substring(storedName.LastIndexOf('.') + 1), "jpg", true) == 0)
                     {
                         count = count + 1;
                     }
-                    else if (string.Compare(aviname.Substring(aviname.LastIndexOf('.') + 1), "txt", true) == 0)
+                    else if (string.Compare(storedName.Substring(storedName.LastIndexOf('.') + 1), "txt", true) == 0)
                     {
                         count = count + 1;
                     }
-                    else if (string.Compare(aviname.Substring(aviname.LastIndexOf('.') + 1), "mp4", true) == 0)
+                    else if (string.Compare(storedName.Substring(storedName.LastIndexOf('.') + 1), "mp4", true) == 0)
                     {
                         count = count + 1;
                     }
-                    else if (string.Compare(aviname.Substring(aviname.LastIndexOf('.') + 1), "lrc", true) == 0)
+                    else if (string.Compare(storedName.Substring(storedName.LastIndexOf('.') + 1), "lrc", true) == 0)
                     {
                         count = count + 1;
                     }
