@@ -16,7 +16,7 @@ namespace PUBLIC
                 using (RegistryKey hklmKey = Registry.LocalMachine.CreateSubKey("SOFTWARE\\GalnoFen"))
                 {
                     int reg = (int)hklmKey.GetValue("IsNewUser");
-                    return (reg == 1 ? true : false);
+                    return reg == 1;
                 }
             }
             catch
