@@ -1,7 +1,6 @@
 using System;
 using Microsoft.Win32;
 using DBMgr;
-using PUBLIC;
 using System.Data.SqlClient;
 using System.Data;
 
