@@ -50,8 +50,7 @@ namespace PUBLIC
             }
             if (StaticImpot.IsConnected())
             {
-                DataSet dsGg = DBHelper.GetDataSet(sql, null, CommandType.Text);
-                return dsGg;
+                return DBHelper.GetDataSet(sql, null, CommandType.Text);
             }
             return null;
         }
@@ -67,8 +66,7 @@ namespace PUBLIC
         public static DataSet QuerySolutionLanguage(string strNumber)
         {
             string sql = SqlStrings.fSqlSolutionLanguage(strNumber);
-            DataSet dsSol = DBHelper.GetDataSet(sql, new SqlParameter[] { new SqlParameter("@Bianhao", strNumber) }, CommandType.Text);
-            return dsSol;
+            return DBHelper.GetDataSet(sql, new SqlParameter[] { new SqlParameter("@Bianhao", strNumber) }, CommandType.Text);
         }
         #endregion
 
