@@ -66,7 +66,7 @@ namespace MelteLix
 
         private void textBox3_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == (char)Keys.Enter)
             {
                 pU_Label4_Click(sender, e);
             }

@@ -74,7 +74,7 @@ namespace MelteLix
 
         private void textBox1_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == (char)Keys.Enter)
             {
                 pU_Label4_Click(sender, e);
             }
