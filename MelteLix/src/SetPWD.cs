@@ -22,7 +22,7 @@ namespace MelteLix
         private PU_Label pU_Label2;
         private System.Windows.Forms.TextBox textBox3;
         static int ReturnIndex;
-        private System.Windows.Forms.Timer t1 = new System.Windows.Forms.Timer();
+        private System.Windows.Forms.Timer fadeInTimer = new System.Windows.Forms.Timer();
 
         protected override void Dispose(bool disposing)
         {
@@ -245,15 +245,15 @@ namespace MelteLix
         private void SetPWD_Load(object sender, EventArgs e)
         {
             this.Opacity = 0;
-            t1.Tick += new EventHandler(t1_Tick);
-            t1.Interval = 200;
-            t1.Enabled = true;
+            fadeInTimer.Tick += new EventHandler(fadeInTimer_Tick);
+            fadeInTimer.Interval = 200;
+            fadeInTimer.Enabled = true;
         }
 
-        private void t1_Tick(object sender, EventArgs e)
+        private void fadeInTimer_Tick(object sender, EventArgs e)
         {
             if (this.Opacity < 1) this.Opacity += 0.2;
-            else t1.Enabled = false;
+            else fadeInTimer.Enabled = false;
         }
 
         private void textBox2_TextChanged(object sender, EventArgs e)
