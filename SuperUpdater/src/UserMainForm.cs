@@ -21,7 +21,7 @@ namespace SuperUpdater
         private string appFile = Path.Combine(Application.StartupPath, "皮休健康助理.exe");
         
         private int progressValue;
-        private bool bSlient;
+        private bool silent;
         private string filePath;
         private string tempPath;
         //文件是否下载完成
@@ -53,8 +53,8 @@ namespace SuperUpdater
             this.tempPath = System.IO.Path.GetTempPath();
             labelMessage.Text = "";
             
-            this.bSlient = bAuto;
-            if (this.bSlient)
+            this.silent = bAuto;
+            if (this.silent)
             {                
                 this.Opacity = 0;
                 notifyIcon.ContextMenuStrip = null;
@@ -99,7 +99,7 @@ namespace SuperUpdater
             FileVersionInfo fv = FileVersionInfo.GetVersionInfo(appFile);
             this.Text = " 皮休健康助理在线升级 (当前版本:" + fv.FileVersion + ")";
 
-            if (!this.bSlient)
+            if (!this.silent)
             {
                 this.updateVisible = false;
             }
@@ -208,7 +208,7 @@ namespace SuperUpdater
                         updateReady = false;
                         if (check)
                         {
-                            if (this.bSlient)
+                            if (this.silent)
                             {
                                 check = false;
                                 this.TrueExit(false);
@@ -401,7 +401,7 @@ namespace SuperUpdater
 
         private void notifyIcon_MouseClick(object sender, MouseEventArgs e)
         {
-            if (this.bSlient)
+            if (this.silent)
             {
                 return;//如果是自动运行则静默退出,不显示界面
             }
