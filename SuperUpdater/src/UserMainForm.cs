@@ -28,7 +28,7 @@ namespace SuperUpdater
         private bool updateReady;
         //是否显示升级按钮
         private bool _updateVisible;
-        private Boolean check = true;
+        private Boolean downloading = true;
         //服务器上的升级数据
         private VersionData verData;
         //重启程序倒计时
@@ -142,7 +142,7 @@ namespace SuperUpdater
         {
             lock (this)
             {
-                while (check)
+                while (downloading)
                 {
                     WebResponse response = null;
                     try
@@ -200,17 +200,17 @@ namespace SuperUpdater
                         filePath = Path.ChangeExtension(filePath, "udf");
                         updateReady = true;
 
-                        check = false;
+                        downloading = false;
                     }
                     catch (Exception ex)
                     {
                         if (response != null) response.Close();
                         updateReady = false;
-                        if (check)
+                        if (downloading)
                         {
                             if (this.silent)
                             {
-                                check = false;
+                                downloading = false;
                                 this.TrueExit(false);
                             }
                             else
@@ -218,7 +218,7 @@ namespace SuperUpdater
                                 DialogResult result = MessageBox.Show("下载文件失败.", "皮休健康助理", MessageBoxButtons.RetryCancel, MessageBoxIcon.Error);
                                 if (result == DialogResult.Cancel)
                                 {
-                                    check = false;
+                                    downloading = false;
                                     TrueExit(false);
                                 }
                                 else
@@ -280,7 +280,7 @@ namespace SuperUpdater
             
             if (dres == System.Windows.Forms.DialogResult.Yes || (showbox==false))
             {
-                check = false;
+                downloading = false;
                 if (downloadThread != null && downloadThread != Thread.CurrentThread)
                 {
                     downloadThread.Abort();
