@@ -233,7 +233,7 @@ namespace SuperUpdater
         }
 
         //结束进程
-        private bool CloseMainProcessor(string name)
+        private bool CloseMainProcess(string name)
         {
             System.Diagnostics.Process[] myProcess = System.Diagnostics.Process.GetProcesses();
             foreach (System.Diagnostics.Process clsProcess in myProcess)
@@ -460,7 +460,7 @@ namespace SuperUpdater
                 }
 
                 //升级前先关闭主应用程序
-                CloseMainProcessor(appName);
+                CloseMainProcess(appName);
                 Thread.Sleep(2000);
                 
 
