@@ -79,13 +79,13 @@ namespace SuperUpdater
         {
             this.UseWaitCursor = true;
             this.Cursor = Cursors.WaitCursor;
-            GetNewsVersion();
+            GetNewVersion();
             this.UseWaitCursor = false;
             this.Cursor = Cursors.Default;
         }
 
         //从升级服务器获取升级包数据
-        private void GetNewsVersion() 
+        private void GetNewVersion() 
         {
             string appPath = Path.Combine(Application.StartupPath,appFile);
             this.verData = VersionValidate.ValidateUpdate(appPath, false);
