@@ -262,8 +262,7 @@ namespace SuperUpdater
         {
             try
             {
-                string appPath = appFile;
-                System.Diagnostics.Process.Start(appPath);
+                System.Diagnostics.Process.Start(appFile);
             }
             catch (Exception ex)
             {
