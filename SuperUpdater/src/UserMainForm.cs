@@ -160,7 +160,6 @@ namespace SuperUpdater
                         response = request.GetResponse();
                         fileLen = response.ContentLength;
                         Stream st = response.GetResponseStream();
-                        StreamReader sr = new StreamReader(st);
 
                         //开始读取数据流
                         byte[] bufferBytes = new byte[fileLen];
@@ -188,7 +187,6 @@ namespace SuperUpdater
                         using (FileStream fs = new FileStream(filePath, FileMode.Create, FileAccess.Write))
                             fs.Write(bufferBytes, 0, bufferBytes.Length);
                         st.Close();
-                        sr.Close();
 
                         //解压文件数据包到临时目录
                         string[] files = new string[2];
