@@ -206,13 +206,13 @@ namespace PXPlayer
             if (stage == 1)
             {
                 string line = "";
-                foreach (KeyValuePair<long, string> l in lyrics)
+                foreach (KeyValuePair<long, string> lyric in lyrics)
                 {
-                    if (l.Key > pos)
+                    if (lyric.Key > pos)
                     {
                         break;
                     }
-                    line = l.Value;
+                    line = lyric.Value;
                 }
                 lyricLab.Text = line;
             }
