@@ -29,7 +29,7 @@ namespace Tests
             return dir;
         }
 
-        // as PU_Main.2.cs DownloadSolution builds it
+        // as Pu_Main.SportAndControl.cs DownloadSolution builds it
         static DTaskData NewTask(string code, string url, string dir)
         {
             DTaskData dtd = new DTaskData();
