@@ -76,7 +76,7 @@ namespace GALNOFEN
       comboBox3.SelectedIndex = 1;
       dateTimePicker4.Value = new DateTime(2011, 1, 28, 16, 0, 0, 0);
       comboBox4.SelectedIndex = 1;
-      dateTimePicker5.Value = new DateTime(2011, 1, 28, WM_QUERYENDSESSION, 0, 0, 0);
+      dateTimePicker5.Value = new DateTime(2011, 1, 28, 17, 0, 0, 0);
       comboBox5.SelectedIndex = 1;
       dateTimePicker6.Value = new DateTime(2011, 1, 28, 20, 0, 0, 0);
       comboBox6.SelectedIndex = 1;
