@@ -139,56 +139,56 @@ namespace GALNOFEN
    }
   }
   /// <summary>
-  /// Turns a saved schedule into the list of run times shown to the user. When b is set, the
+  /// Turns a saved schedule into the list of run times shown to the user. When fixedTimes is set, the
   /// entries are returned as given, minus one leading '0' each, and the strip is made in place on
-  /// the caller's array. An empty entry throws at str[i][0].
+  /// the caller's array. An empty entry throws at times[i][0].
   /// </summary>
-  private string[] GetSportTime(string f, string[] str, bool b)
+  private string[] GetSportTime(string mode, string[] times, bool fixedTimes)
   {
    ArrayList minutesArr = new ArrayList();
    DateTime dt = DateTime.Now;
-   if (b)
+   if (fixedTimes)
    {
-    for (int i = 0; i < str.Length; i++)
+    for (int i = 0; i < times.Length; i++)
     {
-     if (str[i][0] == '0')
+     if (times[i][0] == '0')
      {
-      str[i] = str[i].Substring(1, str[i].Length - 1);
+      times[i] = times[i].Substring(1, times[i].Length - 1);
      }
     }
-    return str;
+    return times;
    }
 
-   if (f == "y")
+   if (mode == "y")
    {
 
-    for (int i = 0; i < str.Length - 1; i = i + 2)
+    for (int i = 0; i < times.Length - 1; i = i + 2)
     {
 
      // A step of "0" or a missing end hour skips the division, so a zero step cannot divide by
      // zero.
-     if (str[i + 1] != "0" && i + 2 < str.Length)
+     if (times[i + 1] != "0" && i + 2 < times.Length)
      {
       // Mode "y" reads triples of start hour, step in minutes and end hour. Example:
       // {"8","30","10"} gives (10-8)*60/30 = 4 times, each 30 minutes after the last, counted from
       // now rather than from 8:00.
-      for (int j = 0; j < (int.Parse(str[i + 2]) - int.Parse(str[i])) * 60 / int.Parse(str[i + 1]); j++)
+      for (int j = 0; j < (int.Parse(times[i + 2]) - int.Parse(times[i])) * 60 / int.Parse(times[i + 1]); j++)
       {
-       dt = dt.AddMinutes(int.Parse(str[i + 1]));
+       dt = dt.AddMinutes(int.Parse(times[i + 1]));
        minutesArr.Add(dt.ToShortTimeString().ToString());
       }
 
      }
      else
      {
-      dt = dt.AddMinutes(int.Parse(str[0]) * 60);
+      dt = dt.AddMinutes(int.Parse(times[0]) * 60);
      }
     }
    }
    else
    {
-    // Any other mode yields one time, now plus str[0] minutes. At 9:00 with "30" that is 9:30.
-    minutesArr.Add(DateTime.Now.AddMinutes(int.Parse(str[0])).ToShortTimeString().ToString());
+    // Any other mode yields one time, now plus times[0] minutes. At 9:00 with "30" that is 9:30.
+    minutesArr.Add(DateTime.Now.AddMinutes(int.Parse(times[0])).ToShortTimeString().ToString());
    }
    return (string[])minutesArr.ToArray(typeof(string));
 
