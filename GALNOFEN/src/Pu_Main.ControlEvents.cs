@@ -97,8 +97,8 @@ namespace GALNOFEN
         // "分钟" is stripped to leave only minutes, e.g. "30分钟" becomes "30".
         controlCC.Starttime = new string[] { PU_JianGeTimePicker.Text.Replace("分钟", "") };
        }
-       BinaryFormatter b = new BinaryFormatter();
-       FileStream fs = new FileStream(Paths.ControlPath, FileMode.Create); b.Serialize(fs, controlCC); fs.Close();
+       BinaryFormatter formatter = new BinaryFormatter();
+       FileStream fs = new FileStream(Paths.ControlPath, FileMode.Create); formatter.Serialize(fs, controlCC); fs.Close();
        ControlMes = sender as RadioButton;
        if (pU_Label1.Visible)
        {
@@ -218,8 +218,8 @@ namespace GALNOFEN
    {
     controlCC = new PU_Control("j");
     controlCC.Starttime = new string[] { PU_JianGeTimePicker.Text.Replace("分钟", "") };
-    BinaryFormatter b = new BinaryFormatter();
-    FileStream fs = new FileStream(Paths.ControlPath, FileMode.Create); b.Serialize(fs, controlCC); fs.Close();
+    BinaryFormatter formatter = new BinaryFormatter();
+    FileStream fs = new FileStream(Paths.ControlPath, FileMode.Create); formatter.Serialize(fs, controlCC); fs.Close();
     ControlMes = PU_JianGeTimePicker;
     if (pU_Label1.Visible)
     {
@@ -314,8 +314,8 @@ namespace GALNOFEN
       controlCC.SportCase = (string[])usebox.ToArray(typeof(string));
       controlCC.SportCode = (string[])indexdd.ToArray(typeof(string));
       controlCC.SportTime = (string[])indextime.ToArray(typeof(string));
-      BinaryFormatter b = new BinaryFormatter();
-      FileStream fs = new FileStream(Paths.ControlPath, FileMode.Create); b.Serialize(fs, controlCC); fs.Close();
+      BinaryFormatter formatter = new BinaryFormatter();
+      FileStream fs = new FileStream(Paths.ControlPath, FileMode.Create); formatter.Serialize(fs, controlCC); fs.Close();
       ControlMes = pU_ZiDingYiBox;
       if (pU_Label1.Visible)
       {
@@ -428,9 +428,9 @@ namespace GALNOFEN
     controlCC.unisNeedPWD = isCheckStatechanged(pU_UninsNeedPWDBox);
     controlCC.ForgetPWD = isCheckStatechanged(pU_LetForgetBox);
     controlCC.AuroStart = isCheckStatechanged(pU_AutoStartBox);
-    BinaryFormatter b = new BinaryFormatter();
+    BinaryFormatter formatter = new BinaryFormatter();
     FileStream fs = new FileStream(Paths.ControlPath, FileMode.Create);
-    b.Serialize(fs, controlCC);
+    formatter.Serialize(fs, controlCC);
     fs.Close();
    }
    catch (Exception ex) { }
