@@ -831,8 +831,8 @@ namespace GALNOFEN
 			try
 			{
 				string time = DateTime.Now.ToShortTimeString().ToString();
-				string time1 = DateTime.Now.AddMinutes(3).ToShortTimeString().ToString();
-				string time2 = DateTime.Now.AddMinutes(1).ToShortTimeString().ToString();
+				string inThreeMinutes = DateTime.Now.AddMinutes(3).ToShortTimeString().ToString();
+				string inOneMinute = DateTime.Now.AddMinutes(1).ToShortTimeString().ToString();
 				
 
 				#region 关机
@@ -847,11 +847,11 @@ namespace GALNOFEN
 						StaticImpot.Shutdown();
 						return;
 					}
-					else if (time2 == controlCC.ShutTime)
+					else if (inOneMinute == controlCC.ShutTime)
 					{
 						ShutFlag = true;
 					}
-					else if (time1 == controlCC.ShutTime && ShutFlag)
+					else if (inThreeMinutes == controlCC.ShutTime && ShutFlag)
 					{
 						ShutFlag = false;
 						PICMES pmse = new PICMES(4);
@@ -866,17 +866,17 @@ namespace GALNOFEN
 
 				// RunVideo entries are compared as text with ToShortTimeString output. They must
 				// use the same short-time format as the current culture, or no reminder and no
-				// auto-start ever matches. time1 is 3 minutes ahead, time2 is 1 minute ahead.
-				int ii = Array.IndexOf(RunVideo, time1);
-				int iii = Array.IndexOf(RunVideo, time2);
-				int x = Array.IndexOf(RunVideo, time);
+				// auto-start ever matches.
+				int threeMinuteIndex = Array.IndexOf(RunVideo, inThreeMinutes);
+				int oneMinuteIndex = Array.IndexOf(RunVideo, inOneMinute);
+				int startIndex = Array.IndexOf(RunVideo, time);
 
 				#region 播放提醒
 				// The 3-minute and 1-minute checks share one else-if chain, so a tick shows at
 				// most one reminder. Each branch sets its flags before ShowDialog. The modal loop
 				// keeps pumping messages and ticks, so these flags stop the same reminder from
 				// opening again in that minute.
-				if (ii >= 0 && ThreeFlag)
+				if (threeMinuteIndex >= 0 && ThreeFlag)
 				{
 					Log.WriteLog(Paths.RecordPath, DateTime.Now.ToLocalTime().ToString() + "定时启动正常");
 					Sql.UpdateMonkeyPromptCount();
@@ -886,7 +886,7 @@ namespace GALNOFEN
 					PICMES pmse = new PICMES(2);
 					pmse.ShowDialog();
 				}
-				else if (iii >= 0 && OneFlag)
+				else if (oneMinuteIndex >= 0 && OneFlag)
 				{
 					ThreeFlag = true;
 					OneFlag = false;
@@ -897,7 +897,7 @@ namespace GALNOFEN
 				#endregion
 
 				#region 自启动
-				else if (x >= 0 && StartFlag)
+				else if (startIndex >= 0 && StartFlag)
 				{
 					if (PU_Player != null && PU_Player.Visible)
 					{
@@ -925,14 +925,14 @@ namespace GALNOFEN
 					Sql.UpdateTimeStartupCount();
 
 					string[] unpackFile;
-					long time3;
+					long duration;
 					// Any mode other than "j", "z" or "e" plays AD001 with a fixed length. That is
 					// why AD001 and AD004 cannot be deleted from the list.
 					if (controlCC.Mode != "j" && controlCC.Mode != "z" && controlCC.Mode != "e")
 					{
 						Code = "AD001";
 						unpackFile = FromCodeGetInfo("AD001");
-						time3 = StaticImpot.TimeStringToNumber("01分26秒");
+						duration = StaticImpot.TimeStringToNumber("01分26秒");
 					}
 					else if (controlCC.Mode == "j")
 					{
@@ -945,7 +945,7 @@ namespace GALNOFEN
 							// above were already reset.
 							Code = solutionItemList1.ItemCollections[solutionItemList1.ItemCollections.Count - 1 - PlayIndex].Code;
 							unpackFile = FromCodeGetInfo(Code);
-							time3 = StaticImpot.TimeStringToNumber(solutionItemList1.ItemCollections[solutionItemList1.ItemCollections.Count - 1 - PlayIndex].Strings[0]);
+							duration = StaticImpot.TimeStringToNumber(solutionItemList1.ItemCollections[solutionItemList1.ItemCollections.Count - 1 - PlayIndex].Strings[0]);
 						
 							PlayIndex = ++PlayIndex % (solutionItemList1.ItemCollections.Count);
 						}
@@ -953,7 +953,7 @@ namespace GALNOFEN
 						{
 							Code = "AD001";
 							unpackFile = FromCodeGetInfo("AD001");
-							time3 = StaticImpot.TimeStringToNumber("01分26秒");
+							duration = StaticImpot.TimeStringToNumber("01分26秒");
 						}
 
 					}
@@ -961,17 +961,17 @@ namespace GALNOFEN
 					{
 						Code = "AD004";
 						unpackFile = FromCodeGetInfo("AD004");
-						time3 = StaticImpot.TimeStringToNumber("02分23秒");
+						duration = StaticImpot.TimeStringToNumber("02分23秒");
 					}
 					else
 					{
-						// In mode "z", indexdd and indextime are read at the same index x that
+						// In mode "z", indexdd and indextime are read at the same startIndex that
 						// matched RunVideo, so the three arrays must stay aligned entry for entry.
-						Code = indexdd[x].ToString();
-						unpackFile = FromCodeGetInfo(indexdd[x].ToString());
-						time3 = StaticImpot.TimeStringToNumber(indextime[x].ToString());
+						Code = indexdd[startIndex].ToString();
+						unpackFile = FromCodeGetInfo(indexdd[startIndex].ToString());
+						duration = StaticImpot.TimeStringToNumber(indextime[startIndex].ToString());
 					}
-					VideoInit(Paths.PU_Gd, Paths.PU_Gd, controlCC.OutNeedPWD, StaticImpot.PU_PWD, unpackFile, time3, Code, controlCC.StopOut, true);
+					VideoInit(Paths.PU_Gd, Paths.PU_Gd, controlCC.OutNeedPWD, StaticImpot.PU_PWD, unpackFile, duration, Code, controlCC.StopOut, true);
 
 					// In timed mode, except for mode "y", the schedule is rebuilt after each
 					// auto-start, so RunVideo always holds the next run times.
