@@ -175,7 +175,7 @@ namespace GALNOFEN
       for (int j = 0; j < (int.Parse(times[i + 2]) - int.Parse(times[i])) * 60 / int.Parse(times[i + 1]); j++)
       {
        dt = dt.AddMinutes(int.Parse(times[i + 1]));
-       minutesArr.Add(dt.ToShortTimeString().ToString());
+       minutesArr.Add(dt.ToShortTimeString());
       }
 
      }
@@ -188,7 +188,7 @@ namespace GALNOFEN
    else
    {
     // Any other mode yields one time, now plus times[0] minutes. At 9:00 with "30" that is 9:30.
-    minutesArr.Add(DateTime.Now.AddMinutes(int.Parse(times[0])).ToShortTimeString().ToString());
+    minutesArr.Add(DateTime.Now.AddMinutes(int.Parse(times[0])).ToShortTimeString());
    }
    return (string[])minutesArr.ToArray(typeof(string));
 

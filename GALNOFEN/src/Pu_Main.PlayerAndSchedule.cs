@@ -830,9 +830,9 @@ namespace GALNOFEN
 		{
 			try
 			{
-				string time = DateTime.Now.ToShortTimeString().ToString();
-				string inThreeMinutes = DateTime.Now.AddMinutes(3).ToShortTimeString().ToString();
-				string inOneMinute = DateTime.Now.AddMinutes(1).ToShortTimeString().ToString();
+				string time = DateTime.Now.ToShortTimeString();
+				string inThreeMinutes = DateTime.Now.AddMinutes(3).ToShortTimeString();
+				string inOneMinute = DateTime.Now.AddMinutes(1).ToShortTimeString();
 				
 
 				#region 关机
