@@ -488,8 +488,7 @@ namespace GALNOFEN
 		/// <param name="s"></param>
 		private void downGG(string path, string s)
 		{
-			DataSet ds = null;
-			ds = Sql.QueryGg(s);
+			DataSet ds = Sql.QueryGg(s);
 			if (ds != null)
 			{
 				if (ds.Tables[0].Rows.Count > 0)
@@ -504,15 +503,14 @@ namespace GALNOFEN
 						// The local name is the part of the URL after the last '/', and mp4 names
 						// map to .avi. For example "…/clip.mp4" becomes "clip.avi". A file is
 						// downloaded only if that name is not already in the folder.
-						string url = durl.Substring(durl.LastIndexOf("/") + 1);
-						if (url.Contains("mp4"))
+						string fileName = durl.Substring(durl.LastIndexOf("/") + 1);
+						if (fileName.Contains("mp4"))
 						{
-							url = url.Split('.')[0] + ".avi";
+							fileName = fileName.Split('.')[0] + ".avi";
 						}
-						string url1 = url;
-						ggArr.Add(url1);
+						ggArr.Add(fileName);
 						string[] strArr = Array.ConvertAll<FileInfo, string>(fi, new Converter<FileInfo, string>(fileToString));
-						if (Array.IndexOf(strArr, url1) < 0)
+						if (Array.IndexOf(strArr, fileName) < 0)
 						{
 							down.DownLoad(durl, path);
 						}
