@@ -662,10 +662,9 @@ namespace GALNOFEN
 
 			try
 			{
-				int msg = m.Msg;
 				// The session is ending, so the user is logged out and the app exits before the
 				// message reaches the base handler.
-				if (msg == WM_QUERYENDSESSION)
+				if (m.Msg == WM_QUERYENDSESSION)
 				{
 					Log.WriteLog(Paths.RecordPath, DateTime.Now.ToLocalTime().ToString() + "直接关闭电脑");
 					
