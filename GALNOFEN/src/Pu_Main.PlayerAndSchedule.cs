@@ -674,7 +674,7 @@ namespace GALNOFEN
 
 					this.Dispose();
 					Application.Exit();
-					m.Result = new IntPtr(0);
+					m.Result = IntPtr.Zero;
 
 				}
 				base.WndProc(ref m);
