@@ -38,9 +38,7 @@ namespace GALNOFEN
         /// 
         private void NoneBorder()
         {
-            int blend = AW_BLEND;
-            int activate = AW_ACTIVATE;
-            StaticImpot.SetWindowLong(new HandleRef(this, this.Handle), GWL_STYLE, activate | blend);
+            StaticImpot.SetWindowLong(new HandleRef(this, this.Handle), GWL_STYLE, AW_ACTIVATE | AW_BLEND);
         }
         string[] NameSP = new string[] { "path", "title", "peiyin", "code" };
         XmlDocument doc = new XmlDocument();
