@@ -16,7 +16,7 @@ namespace GALNOFEN
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
         public static extern int ShowWindow(IntPtr hwnd, int nCmdShow);
         [DllImport("user32.dll", EntryPoint = "SetForegroundWindow")]
-        public static extern bool SetF(IntPtr hWnd);
+        public static extern bool SetForegroundWindow(IntPtr hWnd);
         [DllImport("User32.dll", CharSet = CharSet.Auto)]
         public static extern bool SetWindowText(IntPtr hwnd, char[] lpString);
 
@@ -50,7 +50,7 @@ namespace GALNOFEN
                 // in its normal state, and it is brought to the front before this instance exits.
                 IntPtr pwr = FindWindow(null, "lansavel");
                 ShowWindow(pwr, 1);
-                SetF(pwr);
+                SetForegroundWindow(pwr);
                 return;
             }
 
