@@ -26,9 +26,9 @@ namespace GALNOFEN
         [STAThread]
         static void Main(string[] args)
         {
-            // The count includes this process, so a seed above 1 means another instance is already
+            // The count includes this process, so a count above 1 means another instance is already
             // running.
-            int seed = 0;
+            int instanceCount = 0;
             Process[] processes = Process.GetProcesses();//获取当前正在执行的进程
             //统计同名进程的数量
             foreach (Process process in processes)
@@ -36,7 +36,7 @@ namespace GALNOFEN
                 try
                 {
                     if (process.ProcessName == Process.GetCurrentProcess().ProcessName)
-                        seed++;
+                        instanceCount++;
                 }
                 catch (InvalidOperationException)
                 {
@@ -44,13 +44,13 @@ namespace GALNOFEN
                 }
             }
             //主窗口的句柄
-            if (seed > 1)
+            if (instanceCount > 1)
             {
                 // The running instance's window is found by its title. ShowWindow with 1 shows it
                 // in its normal state, and it is brought to the front before this instance exits.
-                IntPtr pwr = FindWindow(null, "lansavel");
-                ShowWindow(pwr, 1);
-                SetForegroundWindow(pwr);
+                IntPtr mainWindow = FindWindow(null, "lansavel");
+                ShowWindow(mainWindow, 1);
+                SetForegroundWindow(mainWindow);
                 return;
             }
 
