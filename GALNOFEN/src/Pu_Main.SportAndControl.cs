@@ -54,14 +54,14 @@ namespace GALNOFEN
             // Mono raises Load again whenever the window handle is re-created (ShowInTaskbar does that): set up once
             this.Load -= Pu_Main_Load;
             Point[] pt = new Point[6];
-            int dI = (Width - ClientRectangle.Width) / 2;
-            int _dI = Height - ClientRectangle.Height - dI;
-            pt[0] = new Point(dI, _dI + 6);
-            pt[1] = new Point(dI + 6, _dI);
-            pt[2] = new Point(ClientRectangle.Width - dI, _dI);
-            pt[3] = new Point(ClientRectangle.Width + dI, Height - ClientRectangle.Height + 6);
-            pt[4] = new Point(ClientRectangle.Width + dI, Height - dI);
-            pt[5] = new Point(dI, Height - dI);
+            int border = (Width - ClientRectangle.Width) / 2;
+            int captionHeight = Height - ClientRectangle.Height - border;
+            pt[0] = new Point(border, captionHeight + 6);
+            pt[1] = new Point(border + 6, captionHeight);
+            pt[2] = new Point(ClientRectangle.Width - border, captionHeight);
+            pt[3] = new Point(ClientRectangle.Width + border, Height - ClientRectangle.Height + 6);
+            pt[4] = new Point(ClientRectangle.Width + border, Height - border);
+            pt[5] = new Point(border, Height - border);
             System.Drawing.Drawing2D.GraphicsPath oGraphicsPath = new System.Drawing.Drawing2D.GraphicsPath();
             oGraphicsPath.AddLines(pt);
             this.Region = new System.Drawing.Region(oGraphicsPath);
