@@ -436,26 +436,26 @@ namespace GALNOFEN
 
         }
 
-        private void IsViewControl(string str, bool strb, bool b, Panel cont)//是否在控件中显示 前面是值 后面是true或false
+        private void IsViewControl(string tag, bool tagged, bool visible, Panel cont)//是否在控件中显示 前面是值 后面是true或false
         {
             if (cont.Controls.Count > 0)
             {
                 foreach (Control crl in cont.Controls)
                 {
-                    if (crl.Visible != b)
+                    if (crl.Visible != visible)
                     {
-                        if (strb)
+                        if (tagged)
                         {
-                            if (crl.Tag != null && crl.Tag.ToString() == str)
+                            if (crl.Tag != null && crl.Tag.ToString() == tag)
                             {
-                                crl.Visible = b;
+                                crl.Visible = visible;
                             }
                         }
                         else
                         {
-                            if (crl.Tag == null || crl.Tag.ToString() != str)
+                            if (crl.Tag == null || crl.Tag.ToString() != tag)
                             {
-                                crl.Visible = b;
+                                crl.Visible = visible;
                             }
                         }
                     }
