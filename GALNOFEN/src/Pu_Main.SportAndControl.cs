@@ -463,9 +463,9 @@ namespace GALNOFEN
             }
         }
         // 运动模式
-        public void SportModeRadio(string f)
+        public void SportModeRadio(string mode)
         {
-            switch (f)
+            switch (mode)
             {
                 case "o":
                     pU_OFFICEBox.Checked = true;
