@@ -284,30 +284,30 @@ namespace GALNOFEN
 		/// <summary>
 		/// 播放器初始化
 		/// </summary>
-		/// <param name="Paths"></param>
-		/// <param name="f"></param>
-		/// <param name="str"></param>
+		/// <param name="titleAdFolder"></param>
+		/// <param name="needPassword"></param>
+		/// <param name="files"></param>
 		/// <param name="time"></param>
 		/// <param name="code"></param>
-		/// <param name="OutA"></param>
+		/// <param name="disableDropOut"></param>
 		/// <param name="full"></param>
-		private void VideoInit(string Paths, string Paths1, bool f, string pwd, string[] str, long time, string code, bool OutA, bool full)
+		private void VideoInit(string titleAdFolder, string trailerAdFolder, bool needPassword, string pwd, string[] files, long time, string code, bool disableDropOut, bool full)
 		{
 			#region 播放器初始化位置
 			PU_Player = new PlayerForm();
 			PU_Player.Size = new Size(PU_MainRongQi.Panel1.Width - 3, PU_MainRongQi.Height - 22);
 			PU_Player.ADTitleFile =
-				 PUBLIC.Paths.GetfileAdd(Paths, "F0*");
+				 PUBLIC.Paths.GetfileAdd(titleAdFolder, "F0*");
 			PU_Player.ADTrailerFile =
-				 PUBLIC.Paths.GetfileAdd(Paths1, "E0*");
-			PU_Player.BackMusicURL = str[3];
-			PU_Player.VideoURL = str[0];
-			PU_Player.LyricPath = str[1];
-			PU_Player.DupURL = str[2];
+				 PUBLIC.Paths.GetfileAdd(trailerAdFolder, "E0*");
+			PU_Player.BackMusicURL = files[3];
+			PU_Player.VideoURL = files[0];
+			PU_Player.LyricPath = files[1];
+			PU_Player.DupURL = files[2];
 			PU_Player.Duration = time;
-			PU_Player.NeedPassword = f;
+			PU_Player.NeedPassword = needPassword;
 			PU_Player.Password = pwd;
-			PU_Player.DisableDropOut = OutA;
+			PU_Player.DisableDropOut = disableDropOut;
 			PU_Player.ShowForm(this, new Point(Location.X + PU_MainRongQi.Location.X + 5, Location.Y + PU_MainRongQi.Location.Y + PU_MainRongQi.Height - PU_Player.Height + 22 + 1), full);
 			#endregion
 		}
