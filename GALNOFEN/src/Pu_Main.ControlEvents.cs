@@ -692,10 +692,10 @@ namespace GALNOFEN
     IsViewControl("video", true, true, PU_MainRongQi.Panel1);
     pU_PlayLab.Enabled = false;
     pU_PlayQKBtn.Enabled = false;
-    string[] t = FromCodeGetInfo(solutionItemList1.ItemCollections[i].Code);
-    long strLength = StaticImpot.TimeStringToNumber(solutionItemList1.ItemCollections[i].ePicture.Strings[0]);
+    string[] files = FromCodeGetInfo(solutionItemList1.ItemCollections[i].Code);
+    long duration = StaticImpot.TimeStringToNumber(solutionItemList1.ItemCollections[i].ePicture.Strings[0]);
     PU_VideoTitle.Text = "  " + solutionItemList1.ItemCollections[i].Title;
-    VideoInit(Paths.PU_Gd, Paths.PU_Gd, false, StaticImpot.PU_PWD, t, strLength, solutionItemList1.ItemCollections[i].Code, false, false);
+    VideoInit(Paths.PU_Gd, Paths.PU_Gd, false, StaticImpot.PU_PWD, files, duration, solutionItemList1.ItemCollections[i].Code, false, false);
     if (!TimerToPlay.Enabled)
 
     {
