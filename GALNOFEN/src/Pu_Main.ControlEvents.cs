@@ -380,7 +380,7 @@ namespace GALNOFEN
   /// <summary>
   /// Any state other than Unchecked counts as on, so Indeterminate is treated as checked.
   /// </summary>
-  private bool isCheckStatechanged(NewControl.PU_CheckBox s)
+  private bool isChecked(NewControl.PU_CheckBox s)
   {
    if (s.CheckState == CheckState.Unchecked)
    {
@@ -389,7 +389,7 @@ namespace GALNOFEN
    return true;
   }
   /// <summary>
-  /// True maps to Indeterminate, not Checked. isCheckStatechanged reads both as on.
+  /// True maps to Indeterminate, not Checked. isChecked reads both as on.
   /// </summary>
   private CheckState isCheckState(bool f)
   {
@@ -407,11 +407,11 @@ namespace GALNOFEN
     // The snapshot must be taken before any flag is written. ChangeControl compares oldcontrolCC
     // with controlCC to decide what to update.
     oldcontrolCC = (PU_Control)controlCC.Clone();
-    controlCC.StopDelCase = isCheckStatechanged(pU_StopDelSportBox);
-    controlCC.StopChangeMode = isCheckStatechanged(pU_StopChangeSportBox);
-    controlCC.StopOut = isCheckStatechanged(pU_StopOutBox);
+    controlCC.StopDelCase = isChecked(pU_StopDelSportBox);
+    controlCC.StopChangeMode = isChecked(pU_StopChangeSportBox);
+    controlCC.StopOut = isChecked(pU_StopOutBox);
 
-    controlCC.TimeShutDown = isCheckStatechanged(pU_TimeToShutDBox);
+    controlCC.TimeShutDown = isChecked(pU_TimeToShutDBox);
     if (controlCC.TimeShutDown)
     {
      // in the short time format PU_Alive_Tick compares it with ("9:30", not the picker's "09:30")
@@ -422,12 +422,12 @@ namespace GALNOFEN
      // With shutdown off, a fixed "11:00" is stored in place of the picker value.
      controlCC.ShutTime = "11:00";
     }
-    controlCC.Record = isCheckStatechanged(pU_RecordTXTBox);
-    controlCC.OverTime = isCheckStatechanged(pU_OverTimeBox);
-    controlCC.OutNeedPWD = isCheckStatechanged(pU_OutNeedPWDBox);
-    controlCC.unisNeedPWD = isCheckStatechanged(pU_UninsNeedPWDBox);
-    controlCC.ForgetPWD = isCheckStatechanged(pU_LetForgetBox);
-    controlCC.AuroStart = isCheckStatechanged(pU_AutoStartBox);
+    controlCC.Record = isChecked(pU_RecordTXTBox);
+    controlCC.OverTime = isChecked(pU_OverTimeBox);
+    controlCC.OutNeedPWD = isChecked(pU_OutNeedPWDBox);
+    controlCC.unisNeedPWD = isChecked(pU_UninsNeedPWDBox);
+    controlCC.ForgetPWD = isChecked(pU_LetForgetBox);
+    controlCC.AuroStart = isChecked(pU_AutoStartBox);
     BinaryFormatter formatter = new BinaryFormatter();
     FileStream fs = new FileStream(Paths.ControlPath, FileMode.Create);
     formatter.Serialize(fs, controlCC);
