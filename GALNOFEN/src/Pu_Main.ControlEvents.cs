@@ -391,7 +391,7 @@ namespace GALNOFEN
   /// <summary>
   /// True maps to Indeterminate, not Checked. isChecked reads both as on.
   /// </summary>
-  private CheckState isCheckState(bool f)
+  private CheckState toCheckState(bool f)
   {
    if (f)
    {

@@ -601,20 +601,20 @@ namespace GALNOFEN
         string[] overTi = { "21:00", "22:00", "23:00", "00:00", "01:00", "02:00", "03:00", "04:00", "05:00", "06:00" };
         private void CheckBoxState()
         {
-            pU_StopDelSportBox.CheckState = isCheckState(controlCC.StopDelCase);
-            pU_StopChangeSportBox.CheckState = isCheckState(controlCC.StopChangeMode);
-            pU_StopOutBox.CheckState = isCheckState(controlCC.StopOut);
-            pU_TimeToShutDBox.CheckState = isCheckState(controlCC.TimeShutDown);
+            pU_StopDelSportBox.CheckState = toCheckState(controlCC.StopDelCase);
+            pU_StopChangeSportBox.CheckState = toCheckState(controlCC.StopChangeMode);
+            pU_StopOutBox.CheckState = toCheckState(controlCC.StopOut);
+            pU_TimeToShutDBox.CheckState = toCheckState(controlCC.TimeShutDown);
             if (controlCC.TimeShutDown)
             {
                 PU_DingShiTimePicker.Text = controlCC.ShutTime;
             }
-            pU_RecordTXTBox.CheckState = isCheckState(controlCC.Record);
-            pU_OverTimeBox.CheckState = isCheckState(controlCC.OverTime);
-            pU_OutNeedPWDBox.CheckState = isCheckState(controlCC.OutNeedPWD);
-            pU_UninsNeedPWDBox.CheckState = isCheckState(controlCC.unisNeedPWD);
-            pU_LetForgetBox.CheckState = isCheckState(controlCC.ForgetPWD);
-            pU_AutoStartBox.CheckState = isCheckState(controlCC.AuroStart);
+            pU_RecordTXTBox.CheckState = toCheckState(controlCC.Record);
+            pU_OverTimeBox.CheckState = toCheckState(controlCC.OverTime);
+            pU_OutNeedPWDBox.CheckState = toCheckState(controlCC.OutNeedPWD);
+            pU_UninsNeedPWDBox.CheckState = toCheckState(controlCC.unisNeedPWD);
+            pU_LetForgetBox.CheckState = toCheckState(controlCC.ForgetPWD);
+            pU_AutoStartBox.CheckState = toCheckState(controlCC.AuroStart);
         }
 
         public const int GWL_STYLE = -16;
