@@ -267,12 +267,12 @@ namespace GALNOFEN
      ComboBox[] ps1 = new ComboBox[] { comboBox1, comboBox2, comboBox3, comboBox4, comboBox5, comboBox6 };
      ArrayList usetime = new ArrayList();
      ArrayList usebox = new ArrayList();
-     // indexdd and indextime are rebuilt on every check and cleared together, so they stay
+     // sportCodes and sportTimes are rebuilt on every check and cleared together, so they stay
      // parallel to usetime and usebox.
-     if (indexdd.Count > 0)
+     if (sportCodes.Count > 0)
      {
-      indexdd.Clear();
-      indextime.Clear();
+      sportCodes.Clear();
+      sportTimes.Clear();
      }
      for (int i = 0; i < ps1.Length; i++)
      {
@@ -297,8 +297,8 @@ namespace GALNOFEN
        // The combo items sit one ahead of ItemCollections, so SelectedIndex 1 reads
        // ItemCollections[0]. An index of 0 with other text would throw, and the catch below
        // swallows it with nothing saved.
-       indexdd.Add(solutionItemList1.ItemCollections[ps1[i].SelectedIndex - 1].Code);
-       indextime.Add(solutionItemList1.ItemCollections[ps1[i].SelectedIndex - 1].ePicture.Strings[0]);
+       sportCodes.Add(solutionItemList1.ItemCollections[ps1[i].SelectedIndex - 1].Code);
+       sportTimes.Add(solutionItemList1.ItemCollections[ps1[i].SelectedIndex - 1].ePicture.Strings[0]);
       }
 
      }
@@ -312,8 +312,8 @@ namespace GALNOFEN
       }
       controlCC.Starttime = (string[])usetime.ToArray(typeof(string));
       controlCC.SportCase = (string[])usebox.ToArray(typeof(string));
-      controlCC.SportCode = (string[])indexdd.ToArray(typeof(string));
-      controlCC.SportTime = (string[])indextime.ToArray(typeof(string));
+      controlCC.SportCode = (string[])sportCodes.ToArray(typeof(string));
+      controlCC.SportTime = (string[])sportTimes.ToArray(typeof(string));
       BinaryFormatter formatter = new BinaryFormatter();
       FileStream fs = new FileStream(Paths.ControlPath, FileMode.Create); formatter.Serialize(fs, controlCC); fs.Close();
       ControlMes = pU_ZiDingYiBox;

@@ -962,11 +962,11 @@ namespace GALNOFEN
 					}
 					else
 					{
-						// In mode "z", indexdd and indextime are read at the same startIndex that
+						// In mode "z", sportCodes and sportTimes are read at the same startIndex that
 						// matched RunVideo, so the three arrays must stay aligned entry for entry.
-						Code = indexdd[startIndex].ToString();
-						unpackFile = FromCodeGetInfo(indexdd[startIndex].ToString());
-						duration = StaticImpot.TimeStringToNumber(indextime[startIndex].ToString());
+						Code = sportCodes[startIndex].ToString();
+						unpackFile = FromCodeGetInfo(sportCodes[startIndex].ToString());
+						duration = StaticImpot.TimeStringToNumber(sportTimes[startIndex].ToString());
 					}
 					VideoInit(Paths.PU_Gd, Paths.PU_Gd, controlCC.OutNeedPWD, StaticImpot.PU_PWD, unpackFile, duration, Code, controlCC.StopOut, true);
 

@@ -555,8 +555,8 @@ namespace GALNOFEN
             }
         }
         // 从控制面板读取UI
-        ArrayList indexdd = new ArrayList();
-        ArrayList indextime = new ArrayList();
+        ArrayList sportCodes = new ArrayList();
+        ArrayList sportTimes = new ArrayList();
         PUBLIC.Down down = new PUBLIC.Down();
         System.Data.DataTable GGDT = new System.Data.DataTable();
         System.Data.DataTable GGEND = new System.Data.DataTable();
@@ -580,8 +580,8 @@ namespace GALNOFEN
             }
             if (controlCC.Mode == "z")
             {
-                indexdd.AddRange(controlCC.SportCode);
-                indextime.AddRange(controlCC.SportTime);
+                sportCodes.AddRange(controlCC.SportCode);
+                sportTimes.AddRange(controlCC.SportTime);
                 if (controlCC.Starttime.Length > 0)
                 {
                     for (int i = 0; i < controlCC.SportCase.Length; i++)
