@@ -193,20 +193,20 @@ namespace GALNOFEN
    return (string[])minutesArr.ToArray(typeof(string));
 
   }
-  private void TimerandProgram(bool b)
+  private void TimerandProgram(bool enabled)
   {
-   comboBox1.Enabled = b;
-   comboBox2.Enabled = b;
-   comboBox3.Enabled = b;
-   comboBox4.Enabled = b;
-   comboBox5.Enabled = b;
-   comboBox6.Enabled = b;
-   dateTimePicker1.Enabled = b;
-   dateTimePicker2.Enabled = b;
-   dateTimePicker3.Enabled = b;
-   dateTimePicker4.Enabled = b;
-   dateTimePicker5.Enabled = b;
-   dateTimePicker6.Enabled = b;
+   comboBox1.Enabled = enabled;
+   comboBox2.Enabled = enabled;
+   comboBox3.Enabled = enabled;
+   comboBox4.Enabled = enabled;
+   comboBox5.Enabled = enabled;
+   comboBox6.Enabled = enabled;
+   dateTimePicker1.Enabled = enabled;
+   dateTimePicker2.Enabled = enabled;
+   dateTimePicker3.Enabled = enabled;
+   dateTimePicker4.Enabled = enabled;
+   dateTimePicker5.Enabled = enabled;
+   dateTimePicker6.Enabled = enabled;
    // The interval picker is always disabled and reset here. The caller turns it back on for the
    // "j" mode.
    PU_JianGeTimePicker.Enabled = false;
