@@ -129,16 +129,16 @@ namespace GALNOFEN
 			// Slots: [0] video (name containing "avi"), [1] lyrics ("lrc"), [2] dubbing
 			// ("-CN.mp3"), [3] background music ("-B.mp3"). VideoInit reads them by these indexes.
 			// A slot with no matching file stays null.
-			string[] ss = new string[4];
+			string[] playFiles = new string[4];
 			for (int i = 0; i < unpackFile.Length; i++)
 			{
 				if (unpackFile[i].Contains("avi"))
 				{
-					ss[0] = PUBLIC.Paths.PU_PlayFile + unpackFile[i];
+					playFiles[0] = PUBLIC.Paths.PU_PlayFile + unpackFile[i];
 				}
 				else if (unpackFile[i].Contains("lrc"))
 				{
-					ss[1] = PUBLIC.Paths.PU_PlayFile + unpackFile[i];
+					playFiles[1] = PUBLIC.Paths.PU_PlayFile + unpackFile[i];
 				}
 			}
 
@@ -150,21 +150,21 @@ namespace GALNOFEN
 				{
 					if ((fiiArr[j].FullName.Contains(code)) && (fiiArr[j].FullName.Contains("-CN.mp3")))
 					{
-						ss[2] = fiiArr[j].FullName;
+						playFiles[2] = fiiArr[j].FullName;
 					}
 					else if ((fiiArr[j].FullName.Contains(code)) && (fiiArr[j].FullName.Contains("-B.mp3")))
 					{
-						ss[3] = fiiArr[j].FullName;
+						playFiles[3] = fiiArr[j].FullName;
 					}
 				}
 			}
 			catch
 			{
-				ss[2] = "";
-				ss[3] = "";
+				playFiles[2] = "";
+				playFiles[3] = "";
 			}
 
-			return ss;
+			return playFiles;
 		}
 
 		/// <summary>
