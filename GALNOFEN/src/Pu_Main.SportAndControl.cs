@@ -269,18 +269,18 @@ namespace GALNOFEN
                 doc.Load(Paths.SportPath);
 
                 PU_XML.relaxM(ref doc);
-                XmlNode PU_Main = doc.SelectSingleNode("DataSet");
-                RecordCode = new string[PU_Main.ChildNodes.Count];
-                for (int i = 0; i < PU_Main.ChildNodes.Count; i++)
+                XmlNode PU_Buf_doc = doc.SelectSingleNode("DataSet");
+                RecordCode = new string[PU_Buf_doc.ChildNodes.Count];
+                for (int i = 0; i < PU_Buf_doc.ChildNodes.Count; i++)
                 {
-                    string PU_Title = PU_Main.ChildNodes[i].ChildNodes.Item(0).InnerText;
+                    string PU_Title = PU_Buf_doc.ChildNodes[i].ChildNodes.Item(0).InnerText;
                     string[] PU_Buf = new string[3];
 
                     PU_DrawSPort = StaticImpot.PU_DrawImage(144, 90, PU_Title, false);
                     PU_Buf[0] = PU_DrawSPort.PU_InfoBuf[2];
                     PU_Buf[1] = "";
                     PU_Buf[2] = "";
-                    SolutionItem solutionItem2 = new SolutionItem(PU_Main.ChildNodes[i].ChildNodes.Item(3).InnerText, PU_DrawSPort.imaged, PU_Main.ChildNodes[i].ChildNodes.Item(1).InnerText, "", PU_Buf, PU_Main.ChildNodes[i].ChildNodes.Item(2).InnerText);
+                    SolutionItem solutionItem2 = new SolutionItem(PU_Buf_doc.ChildNodes[i].ChildNodes.Item(3).InnerText, PU_DrawSPort.imaged, PU_Buf_doc.ChildNodes[i].ChildNodes.Item(1).InnerText, "", PU_Buf, PU_Buf_doc.ChildNodes[i].ChildNodes.Item(2).InnerText);
                     solutionItem2.Tag = "sport";
                     solutionItemList1.Add(solutionItem2);
                 }
