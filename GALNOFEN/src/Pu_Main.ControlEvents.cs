@@ -264,7 +264,7 @@ namespace GALNOFEN
     if (!ReadUI)
     {
      DateTimePicker[] times = new DateTimePicker[] { dateTimePicker1, dateTimePicker2, dateTimePicker3, dateTimePicker4, dateTimePicker5, dateTimePicker6 };
-     ComboBox[] ps1 = new ComboBox[] { comboBox1, comboBox2, comboBox3, comboBox4, comboBox5, comboBox6 };
+     ComboBox[] combos = new ComboBox[] { comboBox1, comboBox2, comboBox3, comboBox4, comboBox5, comboBox6 };
      ArrayList usetime = new ArrayList();
      ArrayList usebox = new ArrayList();
      // sportCodes and sportTimes are rebuilt on every check and cleared together, so they stay
@@ -274,10 +274,10 @@ namespace GALNOFEN
       sportCodes.Clear();
       sportTimes.Clear();
      }
-     for (int i = 0; i < ps1.Length; i++)
+     for (int i = 0; i < combos.Length; i++)
      {
 
-      if ((ps1[i].Text != "选择运动操") && (ps1[i].Text != ""))
+      if ((combos[i].Text != "选择运动操") && (combos[i].Text != ""))
       {
        for (int j = 0; j < usetime.Count; j++)
        {
@@ -293,12 +293,12 @@ namespace GALNOFEN
         }
        }
        usetime.Add(times[i].Text);
-       usebox.Add(ps1[i].Text);
+       usebox.Add(combos[i].Text);
        // The combo items sit one ahead of ItemCollections, so SelectedIndex 1 reads
        // ItemCollections[0]. An index of 0 with other text would throw, and the catch below
        // swallows it with nothing saved.
-       sportCodes.Add(solutionItemList1.ItemCollections[ps1[i].SelectedIndex - 1].Code);
-       sportTimes.Add(solutionItemList1.ItemCollections[ps1[i].SelectedIndex - 1].ePicture.Strings[0]);
+       sportCodes.Add(solutionItemList1.ItemCollections[combos[i].SelectedIndex - 1].Code);
+       sportTimes.Add(solutionItemList1.ItemCollections[combos[i].SelectedIndex - 1].ePicture.Strings[0]);
       }
 
      }
