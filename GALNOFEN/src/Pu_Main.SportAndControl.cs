@@ -487,7 +487,7 @@ namespace GALNOFEN
                     break;
             }
         }
-        private void refreshSport(bool aor)
+        private void refreshSport(bool add)
         {
             doc.Load(Paths.SportPath);
             PU_XML.relaxM(ref doc);
@@ -500,7 +500,7 @@ namespace GALNOFEN
                 RecordTitle[i] = PU_Buf_doc.ChildNodes[i].ChildNodes.Item(1).InnerText;
             }
             ComboBox[] comcb = new ComboBox[] { comboBox1, comboBox2, comboBox3, comboBox4, comboBox5, comboBox6 }; //定义运动case的使用对象
-            if (aor)//真加载运动操
+            if (add)//真加载运动操
             {
                 for (int i = 0; i < solutionItemList1.ItemCollections.Count; i++)
                 {
