@@ -114,7 +114,7 @@ namespace GALNOFEN
                 this.unisNeedPWD = true;
                 this.TimeShutDown = false;
                 // Every preset stores ShutTime as the text "0".
-                this.ShutTime = 0.ToString();
+                this.ShutTime = "0";
                 this.OverTime = true;
                 this.Record = false;
                 this.ForgetPWD = false;
@@ -131,7 +131,7 @@ namespace GALNOFEN
                 this.OutNeedPWD = true;
                 this.unisNeedPWD = true;
                 this.TimeShutDown = false;
-                this.ShutTime = 0.ToString();
+                this.ShutTime = "0";
                 this.OverTime = false;
                 this.Record = false;
                 this.ForgetPWD = false;
@@ -148,7 +148,7 @@ namespace GALNOFEN
                 this.OutNeedPWD = true;
                 this.unisNeedPWD = true;
                 this.TimeShutDown = false;
-                this.ShutTime = 0.ToString();
+                this.ShutTime = "0";
                 this.OverTime = false;
                 this.Record = true;
                 this.ForgetPWD = false;
@@ -165,7 +165,7 @@ namespace GALNOFEN
                 this.OutNeedPWD = true;
                 this.unisNeedPWD = true;
                 this.TimeShutDown = false;
-                this.ShutTime = 0.ToString();
+                this.ShutTime = "0";
                 this.OverTime = false;
                 this.Record = true;
                 this.ForgetPWD = false;
@@ -182,7 +182,7 @@ namespace GALNOFEN
                 this.OutNeedPWD = true;
                 this.unisNeedPWD = true;
                 this.TimeShutDown = false;
-                this.ShutTime = 0.ToString();
+                this.ShutTime = "0";
                 this.OverTime = true;
                 this.Record = false;
                 this.ForgetPWD = false;
@@ -201,7 +201,7 @@ namespace GALNOFEN
                 this.OutNeedPWD = true;
                 this.unisNeedPWD = true;
                 this.TimeShutDown = false;
-                this.ShutTime = 0.ToString();
+                this.ShutTime = "0";
                 this.OverTime = true;
                 this.Record = false;
                 this.ForgetPWD = false;
