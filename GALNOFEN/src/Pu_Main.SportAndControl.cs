@@ -273,10 +273,10 @@ namespace GALNOFEN
                 RecordCode = new string[PU_Buf_doc.ChildNodes.Count];
                 for (int i = 0; i < PU_Buf_doc.ChildNodes.Count; i++)
                 {
-                    string PU_Title = PU_Buf_doc.ChildNodes[i].ChildNodes.Item(0).InnerText;
+                    string PU_Path = PU_Buf_doc.ChildNodes[i].ChildNodes.Item(0).InnerText;
                     string[] PU_Buf = new string[3];
 
-                    PU_DrawSPort = StaticImpot.PU_DrawImage(144, 90, PU_Title, false);
+                    PU_DrawSPort = StaticImpot.PU_DrawImage(144, 90, PU_Path, false);
                     PU_Buf[0] = PU_DrawSPort.PU_InfoBuf[2];
                     PU_Buf[1] = "";
                     PU_Buf[2] = "";
