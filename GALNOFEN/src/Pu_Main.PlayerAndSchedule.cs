@@ -53,25 +53,25 @@ namespace GALNOFEN
 		/// </summary>
 		private  void LoadLocalSport()
 		{
-			ArrayList s = new ArrayList();
-			StaticImpot.PU_InfoStruct eC = new StaticImpot.PU_InfoStruct();
+			ArrayList PU_Search = new ArrayList();
+			StaticImpot.PU_InfoStruct PU_DrawSPort = new StaticImpot.PU_InfoStruct();
 			if (StaticImpot.PU_StrFileRead(Paths.DownLoadSport, "kavi") != null)
 			{
-				s = new ArrayList(StaticImpot.PU_StrFileRead(Paths.DownLoadSport, "kavi"));
+				PU_Search = new ArrayList(StaticImpot.PU_StrFileRead(Paths.DownLoadSport, "kavi"));
 			}
 
-			for (int i = 0; i < s.Count; i++)
+			for (int i = 0; i < PU_Search.Count; i++)
 			{
 				// Thumbnails are 144×90. PU_InfoBuf[0] serves as both code and title, and [4] is
 				// the default dubbing.
-				eC = StaticImpot.PU_DrawImage(144, 90, s[i].ToString(), false);
-				SolutionItem dm = new SolutionItem(eC.PU_InfoBuf[0],
-												eC.imaged,
-												eC.PU_InfoBuf[0],
+				PU_DrawSPort = StaticImpot.PU_DrawImage(144, 90, PU_Search[i].ToString(), false);
+				SolutionItem solutionItem = new SolutionItem(PU_DrawSPort.PU_InfoBuf[0],
+												PU_DrawSPort.imaged,
+												PU_DrawSPort.PU_InfoBuf[0],
 												"",
-												eC.PU_InfoBuf,
-												eC.PU_InfoBuf[4]);
-				solutionItemList1.Add(dm);
+												PU_DrawSPort.PU_InfoBuf,
+												PU_DrawSPort.PU_InfoBuf[4]);
+				solutionItemList1.Add(solutionItem);
 			}
 
 		}
